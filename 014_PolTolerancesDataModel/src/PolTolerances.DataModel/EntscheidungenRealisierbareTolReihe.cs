@@ -153,8 +153,8 @@ namespace PolTolerances.DataModel
         /// <returns></returns>
         public Nullable<ETypeOfToleranzreihe> GetResult(Nullable<int> points)
         {
-            if (points > (22 + 2)) return (ETypeOfToleranzreihe.PrazisionsSonderfertigung);
-            if (points > 22) return (ETypeOfToleranzreihe.Prazisionsfertigung);
+            if (points > (22 + 2)) return (ETypeOfToleranzreihe.PraezisionsSonderfertigung);
+            if (points > 22) return (ETypeOfToleranzreihe.Praezisionsfertigung);
             if (points > 16) return (ETypeOfToleranzreihe.Genaufertigung);
             if (points > (24 - 15)) return (ETypeOfToleranzreihe.Normalfertigung);
 

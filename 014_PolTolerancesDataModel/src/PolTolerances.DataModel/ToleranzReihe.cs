@@ -28,8 +28,8 @@ namespace PolTolerances.DataModel
         {
             if (typ == ETypeOfToleranzreihe.Genaufertigung) return "Genaufertigung";
             if (typ == ETypeOfToleranzreihe.Normalfertigung) return "Normalfertigung";
-            if (typ == ETypeOfToleranzreihe.Prazisionsfertigung) return "Präzisionsfertigung";
-            if (typ == ETypeOfToleranzreihe.PrazisionsSonderfertigung) return "Präzisions-Sonderfertigung";
+            if (typ == ETypeOfToleranzreihe.Praezisionsfertigung) return "Präzisionsfertigung";
+            if (typ == ETypeOfToleranzreihe.PraezisionsSonderfertigung) return "Präzisions-Sonderfertigung";
 
             return (null);
         }

@@ -122,7 +122,7 @@ namespace PolSelecNet48.DataService
             {
                 using (var context =new DbContextPolSelec())
                 {
-                    return context.KlimaImageAssignments.AsNoTracking().Include(m=>m.Dokumente).Where(m=>m.Dokumente.TypeOfDocumentData==(int)TypeOfDocumentEnum.Picture).ToList();
+                    return context.KlimaImageAssignments.AsNoTracking().Include(m=>m.Dokumente).Where(m=>m.Dokumente.TypeOfDocumentData==(int)PolSelec.Definitions.Core.EnumDefinitions.ETypeOfDocumentData.ImagePng).ToList();
                 }
             }
             catch (Exception ex)

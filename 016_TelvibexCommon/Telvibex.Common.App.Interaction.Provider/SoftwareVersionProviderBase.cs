@@ -1,0 +1,32 @@
+namespace Telvibex.Common.App.Interaction.Provider
+{
+    using System;
+    using Telvibex.Common.App.Interfaces;
+
+    public abstract class SoftwareVersionProviderBase : ISoftwareVersionProviderBase
+    {
+        private bool _isDemoVersion;
+
+        protected SoftwareVersionProviderBase(bool isFullVersion, string softwareName)
+        {
+            _isDemoVersion = !isFullVersion;
+            SoftwareName = softwareName;
+        }
+
+        public event Action<bool> OnIsDemoVersionChanged;
+
+        public string SoftwareName { get; }
+
+        public bool IsDemoVersion
+        {
+            get => _isDemoVersion;
+            set
+            {
+                if (_isDemoVersion == value)
+                    return;
+                _isDemoVersion = value;
+                OnIsDemoVersionChanged?.Invoke(value);
+            }
+        }
+    }
+}

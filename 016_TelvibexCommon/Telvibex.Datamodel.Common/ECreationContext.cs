@@ -1,0 +1,9 @@
+namespace Telvibex.Datamodel.Common
+{
+    public enum ECreationContext
+    {
+        Undefined,
+        Database,
+        User
+    }
+}

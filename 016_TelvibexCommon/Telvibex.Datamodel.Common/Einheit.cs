@@ -1,0 +1,7 @@
+namespace Telvibex.Datamodel.Common
+{
+    public class Einheit : ObjBase
+    {
+        public string Kuerzel { get; set; }
+    }
+}

@@ -1,0 +1,6 @@
+namespace Telvibex.Datamodel.Common
+{
+    public class Norm : ObjBase
+    {
+    }
+}
