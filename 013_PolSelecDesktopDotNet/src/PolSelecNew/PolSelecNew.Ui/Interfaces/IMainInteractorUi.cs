@@ -33,7 +33,7 @@ namespace PolSelecNew.Ui.Interfaces
         string LoadProject(string initialFolder);
         string GetCurrentProjectFilePath();
         void SaveProjectAs();
-        Project GetCurrentProject(bool forceNewIfNotExists);
+        Project GetCurrentProject(bool forceNewIfNotExists = true);
         Project CreateNewProject();
 
         string GetColorTableKlimaDaten();

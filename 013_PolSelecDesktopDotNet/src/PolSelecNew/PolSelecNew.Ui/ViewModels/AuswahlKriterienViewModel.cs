@@ -1,4 +1,3 @@
-using Telvibex.Common.Wpf.Validation;
 using Telvibex.Common;
 using Telvibex.LoggingService;
 using Telvibex.MVVM;
@@ -237,9 +236,9 @@ public class AuswahlKriterienViewModel : BaseViewmodel
             {
                 _mainInteractorUi.AuswahlItemDeleted(item.CurrentKriterium.Id,
                     item.CurrentKriterium.TypeOfForderung == (int) PolSelec.Definitions.Core.EnumDefinitions
-                        .ETypeOfForderung.Prüfung);
+                        .ETypeOfForderung.BereichsforderungMehrfachAuswahl);
 
-                if (item.TypeOfForderung == PolSelec.Definitions.Core.EnumDefinitions.ETypeOfForderung.Prüfung)
+                if (item.TypeOfForderung == PolSelec.Definitions.Core.EnumDefinitions.ETypeOfForderung.BereichsforderungMehrfachAuswahl)
                 {
                     foreach (var childMenge in CollectionOfSelectedDomainKriterien
                                  .Where(m =>

@@ -2,7 +2,6 @@ using Telvibex.Common.App.UI.ViewModels;
 using Telvibex.Common.Wpf.Applications.Provider;
 using Telvibex.Common.App.Interfaces;
 using Telvibex.Common.App.Startup;
-using Telvibex.MVVM.Tools;
 using Telvibex.PrismEvents;
 using Telvibex.PrismServices;
 using Prism.Events;

@@ -14,7 +14,7 @@ namespace PolSelecNew.Ui.ViewModels
         public SettingsViewModel(IWinHandling winHandling)
         {
             _winHandling = winHandling;
-            TempErhoehungBeiLebensdauerHalbierung = UserSettingsProvider.GetValue<int>(nameof(TempErhoehungBeiLebensdauerHalbierung));
+            TempErhoehungBeiLebensdauerHalbierung = (int)UserSettingsProvider.GetValue<int>(nameof(TempErhoehungBeiLebensdauerHalbierung));
         }
 
         public ICommand CmdAccept => _cmdAccept ?? (_cmdAccept = new RelayCommand(CmdAccept_Execute));

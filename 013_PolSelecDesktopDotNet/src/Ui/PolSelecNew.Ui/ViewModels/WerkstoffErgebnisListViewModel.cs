@@ -9,7 +9,6 @@ using System.ComponentModel;
 using System.Linq;
 using System.Windows.Data;
 using System.Windows.Media;
-using Xceed.Wpf.Toolkit;
 
 namespace PolSelecNew.Ui.ViewModels
 {

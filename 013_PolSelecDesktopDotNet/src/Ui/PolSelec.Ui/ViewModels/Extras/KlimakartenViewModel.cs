@@ -70,7 +70,7 @@ namespace PolSelecNew.Ui.ViewModels.Extras
             }
         }
         public bool IsUvStrahlungImageVisible => _typeOfKlimaWert.HasValue && _typeOfRegion.HasValue &&
-                                                 _typeOfKlimaWert.Value == EnumDefinitions.ETypeOfKlimaWert.UvStrahlung;
+                                                 _typeOfKlimaWert.Value == EnumDefinitions.ETypeOfKlimaWert.UV_Strahlung;
 
         public ImageSource KartenImage
 		{

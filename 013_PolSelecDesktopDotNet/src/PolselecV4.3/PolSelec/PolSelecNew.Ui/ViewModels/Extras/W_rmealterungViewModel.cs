@@ -169,7 +169,7 @@ namespace PolSelecNew.Ui.ViewModels.Extras
             try
             {
                 if (_dauerwaermebestaendigBis == null) return;
-                var waermeAlterung = new WärmeAlterung(UserSettingsProvider.GetValue<int>("TempErhoehungBeiLebensdauerHalbierung", (List<UserSetting>)null))
+                var waermeAlterung = new WärmeAlterung((int)UserSettingsProvider.GetValue<int>("TempErhoehungBeiLebensdauerHalbierung", (List<UserSetting>)null))
                 {
                     AnwendungsTempGradCVon = InputAnwendungsTemperaturVon
                 };

@@ -1,0 +1,11 @@
+using System.Windows.Controls;
+
+namespace Telvibex.Common.Wpf
+{
+    /// <summary>
+    /// Basisklasse der UserControls
+    /// </summary>
+    public class BaseUserControl : UserControl
+    {
+    }
+}
