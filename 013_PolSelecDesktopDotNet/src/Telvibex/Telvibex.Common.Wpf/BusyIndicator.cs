@@ -1,6 +1,6 @@
 using System.Windows.Input;
 
-namespace Telvibex.Common.Wpf.Applications
+namespace Telvibex.Common.Wpf
 {
     /// <summary>
     /// Zeigt, dass die Anwendung beschäftigt ist: Wartecursor von Start() bis Close()

@@ -1,6 +1,6 @@
 using System.Windows.Controls;
 
-namespace Telvibex.Common.Wpf
+namespace Telvibex.Common.Wpf.Applications
 {
     /// <summary>
     /// Basisklasse der UserControls
