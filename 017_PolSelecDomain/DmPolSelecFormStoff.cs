@@ -59,20 +59,22 @@ namespace PolSelec.Domain
         public static List<DmPolSelecFormStoff> CreateAll(IEnumerable<PolSelecFormStoffe> formStoffe, string demoMenge)
         {
             var demo = ParseDemoMenge(demoMenge);
-            return formStoffe.Select(m => new DmPolSelecFormStoff(m)
-            {
-                Useable = demo.Contains(m.Id.ToString()) || demo.Contains(m.Bezeichnung?.Trim() ?? string.Empty)
-            }).ToList();
+            return formStoffe.Select(m => new DmPolSelecFormStoff(m) { Useable = demo.Contains(m.Id) }).ToList();
         }
 
         /// <summary>
-        /// Einträge der Demo-Menge (IDs oder Bezeichnungen, getrennt durch Komma, Semikolon oder Zeilenumbruch)
+        /// IDs einer Demo-Menge der SystemConfigurations, durch ';' getrennt, z. B. "1;3;5;7"
         /// </summary>
-        internal static HashSet<string> ParseDemoMenge(string demoMenge)
+        internal static HashSet<long> ParseDemoMenge(string demoMenge)
         {
-            return new HashSet<string>((demoMenge ?? string.Empty)
-                .Split(new[] { ',', ';', '\r', '\n' }, StringSplitOptions.RemoveEmptyEntries)
-                .Select(m => m.Trim()).Where(m => m.Length > 0));
+            var ids = new HashSet<long>();
+            foreach (var teil in (demoMenge ?? string.Empty).Split(';'))
+            {
+                if (long.TryParse(teil.Trim(), out var id))
+                    ids.Add(id);
+            }
+
+            return ids;
         }
 
         /// <summary>

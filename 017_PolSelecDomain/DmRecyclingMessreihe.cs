@@ -48,7 +48,7 @@ namespace PolSelec.Domain
                 .Select(m =>
                 {
                     var messreihe = Create(m);
-                    messreihe.Useable = demo.Contains(m.Id.ToString(CultureInfo.InvariantCulture));
+                    messreihe.Useable = demo.Contains(m.Id);
                     return messreihe;
                 })
                 .ToList();
