@@ -15,7 +15,8 @@ namespace PolSelec.Domain
         /// Berechnet die Werte je Zyklus bei einem Regeneratanteil: mit p = prozent/100 besteht das Material im Zyklus k
         /// zum Anteil (1−p)·p^(i−1) aus Material, das i Zyklen (i &lt; k) durchlaufen hat, und zum Anteil p^(k−1) aus
         /// Material, das k Zyklen durchlaufen hat. Linear addiert die Werte mit ihren Anteilen, Logarithmisch
-        /// multipliziert die Werte hoch ihren Anteilen. Y2 ist null, wenn ein benötigter Y2-Wert fehlt.
+        /// multipliziert die Werte hoch ihren Anteilen. Y1 und Y2 je für sich; ein fehlender Y2-Wert (Messreihe mit
+        /// nur einem Wert) zählt als Y1, so hat jedes Ergebnis ein Y2.
         /// </summary>
         /// <param name="messwerte">Werte der Messreihe je Zyklus (Zyklus 1 zuerst)</param>
         public static List<Y1Y2> CalculateValuesByRegeneratAnteil(List<Y1Y2> messwerte,
@@ -34,14 +35,10 @@ namespace PolSelec.Domain
                 anteile[k - 1] = Math.Pow(p, k - 1);
 
                 var werte = messwerte.Take(k).ToList();
-                var y2 = werte.All(m => m.Y2.HasValue)
-                    ? Kombiniere(werte.Select(m => m.Y2.Value).ToList(), anteile, typeOfAdditionsRegel)
-                    : (double?)null;
-
                 result.Add(new Y1Y2
                 {
                     Y1 = Kombiniere(werte.Select(m => m.Y1).ToList(), anteile, typeOfAdditionsRegel),
-                    Y2 = y2
+                    Y2 = Kombiniere(werte.Select(m => m.Y2 ?? m.Y1).ToList(), anteile, typeOfAdditionsRegel)
                 });
             }
 

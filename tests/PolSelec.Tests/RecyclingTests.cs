@@ -30,21 +30,16 @@ namespace PolSelec.Tests
         }
 
         [Fact]
-        public void CalculateValuesByRegeneratAnteil_Y2EachAndNullFromAMissingY2On()
+        public void CalculateValuesByRegeneratAnteil_Y2ByItself_AMissingY2CountsAsY1()
         {
             var werte = Recycling.CalculateValuesByRegeneratAnteil(
                 Reihe(new[] { 100d, 90, 80 }, new double?[] { 110, null, 90 }),
                 EnumDefinitions.ETypeOfAdditionsRegel.Linear, 30);
 
-            Assert.Equal(110, werte[0].Y2);
-            Assert.Null(werte[1].Y2);
-            Assert.Null(werte[2].Y2);
+            Assert.Equal(110, werte[0].Y2.Value, 6);
+            Assert.Equal(104, werte[1].Y2.Value, 6); // 0.7·110 + 0.3·90 (Y1 for the missing Y2)
+            Assert.Equal(104, werte[2].Y2.Value, 6); // 0.7·110 + 0.21·90 + 0.09·90
             Assert.Equal(96.1, werte[2].Y1, 6);
-
-            var mitY2 = Recycling.CalculateValuesByRegeneratAnteil(
-                Reihe(new[] { 100d, 90, 80 }, new double?[] { 110, 100, 90 }),
-                EnumDefinitions.ETypeOfAdditionsRegel.Linear, 30);
-            Assert.Equal(106.1, mitY2[2].Y2.Value, 6); // 0.7·110 + 0.21·100 + 0.09·90
         }
     }
 }
