@@ -15,8 +15,15 @@ namespace Devart.Data.SQLite
     {
         public static readonly SQLiteProviderServices Instance = new SQLiteProviderServices();
 
-        private static readonly DbProviderServices SqlGenerator = (DbProviderServices)
-            ((IServiceProvider)System.Data.SQLite.EF6.SQLiteProviderFactory.Instance).GetService(typeof(DbProviderServices));
+        private static readonly DbProviderServices SqlGenerator;
+
+        static SQLiteProviderServices()
+        {
+            // System.Data.SQLite would otherwise look for its native SQLite.Interop library on first use.
+            Environment.SetEnvironmentVariable("No_PreLoadSQLite", "1");
+            SqlGenerator = (DbProviderServices)((IServiceProvider)System.Data.SQLite.EF6.SQLiteProviderFactory.Instance)
+                .GetService(typeof(DbProviderServices));
+        }
 
         private SQLiteProviderServices()
         {
