@@ -248,6 +248,8 @@ namespace Telvibex.Common.App.Settings
 
                 filePath = Path.Combine(filePath, "AppSettings.config");
 
+                userSettingsItems.Clear(); // erneutes Init liest neu ein, statt jeden Key zu verdoppeln
+
                 var fromFile = Load();
 
                 if (fromFile == null)
