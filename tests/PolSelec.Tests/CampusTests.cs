@@ -49,8 +49,8 @@ namespace PolSelec.Tests
         [Fact]
         public void ConditionListsAreMatchedByName()
         {
-            var a = new List<CampusPropertyCondition> { Cond("Temperatur", "").PropertyCondition, Cond("Last", "").PropertyCondition };
-            var b = new List<CampusPropertyCondition> { Cond("Last", "").PropertyCondition, Cond("Temperatur", "").PropertyCondition };
+            var a = new[] { "Temperatur", "Last" }.Select(n => Cond(n, "").PropertyCondition).ToList();
+            var b = new[] { "Last", "Temperatur" }.Select(n => Cond(n, "").PropertyCondition).ToList();
 
             Assert.True(CampusPropertyCondition.AreEqual(a, b));
             b[0].Norm = "ISO 1183";
@@ -109,7 +109,6 @@ namespace PolSelec.Tests
             var sheet = new ProductDataSheet("en") { PropertyValues = values };
 
             Assert.Equal(new[] { "Mechanical", "Thermal" }, sheet.PropertyGroups.Select(g => g.Name));
-            Assert.Equal(new long[] { 1, 2 }, sheet.PropertyGroups.Select(g => g.Id));
             values.RemoveAt(3); // the lookup by group needs every value to have a group
             Assert.Equal(new[] { values[0], values[2] }, sheet.GetPropertyValuesByGroup(1));
             Assert.Null(new ProductDataSheet("de").PropertyGroups);

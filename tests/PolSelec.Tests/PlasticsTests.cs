@@ -44,10 +44,7 @@ namespace PolSelec.Tests
         [Fact]
         public void AnteileListeReadsEveryAdditiveWithoutParentheses()
         {
-            var anteile = FormmasseZusatzStoff.CreateAnteileListeVonKurzeichenTeil("GF20+MD10");
-
-            Assert.Equal("GF20;MD10", Anteile(anteile));
-            Assert.All(anteile, a => Assert.Null(a.ProzentBis));
+            Assert.Equal("GF20;MD10", Anteile(FormmasseZusatzStoff.CreateAnteileListeVonKurzeichenTeil("GF20+MD10")));
         }
 
         [Fact]

@@ -34,7 +34,7 @@ namespace PolSelec.Tests
                 WkzAnforderung = E.E_Werkzeug.Hoch, QsErweitertePruefung = E.E_QsPruefung.SpeziellProzessueberwacht,
                 Verpackung = E.E_Verpackung.Speziell
             };
-            Assert.Equal(2 + 1 + 2 + 2 + 1 + 2 + 2 + 3 + 1 + 2 + 3 + 3 + 2, e.GetPoints());
+            Assert.Equal(26, e.GetPoints()); // every decision at its highest
         }
 
         [Theory]

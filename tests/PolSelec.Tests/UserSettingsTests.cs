@@ -13,11 +13,13 @@ using P = Telvibex.Common.App.Settings.UserSettingsProvider;
 namespace PolSelec.Tests
 {
     [Collection("Statics")]
-    public class UserSettingsTests
+    public class UserSettingsTests : IDisposable
     {
         private const string Software = "PolSelecTest";
         private const string Hinweis = P.KEY_HANDELSPRODUKTE_HINWEIS_WURDE_GEZEIGT;
         private readonly string _folder = Path.Combine(Path.GetTempPath(), "PolSelec.Tests", Guid.NewGuid().ToString("N"));
+
+        public void Dispose() => Directory.Delete(_folder, true);
 
         private string SettingsFile => Path.Combine(_folder, "Telvibex", Software, "AppSettings.config");
 
