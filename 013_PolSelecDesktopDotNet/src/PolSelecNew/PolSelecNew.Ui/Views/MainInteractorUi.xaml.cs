@@ -10,7 +10,6 @@ using Telvibex.Common.App.Settings;
 using Telvibex.LoggingService;
 using Telvibex.PrismServices;
 using PolSelec.DataModel.Core;
-using PolSelec.DataModel.Core.NonDatabase;
 using PolSelec.Domain;
 using PolSelecNew.Ui.DTO;
 using PolSelecNew.Ui.Interfaces;
@@ -40,7 +39,7 @@ namespace PolSelecNew.Ui.Views
         private DmAuswahlKriterium _rootDomainAuswahlKriterium;
         private List<AuswahlFormstoffZuordnungen> _zuordnungen;
         private List<DmPolSelecFormStoff> _alleFormstoffe;
-        private Project _currentProject;
+        private PolSelec.DataModel.Core.NonDatabase.Project _currentProject;
         private bool _auswahlWirdGesetzt;
 
         public MainInteractorUi()
@@ -210,17 +209,17 @@ namespace PolSelecNew.Ui.Views
 
         #region IMainInteractorUi: Projekt
 
-        public Project GetCurrentProject(bool forceNewIfNotExists = true)
+        public PolSelec.DataModel.Core.NonDatabase.Project GetCurrentProject(bool forceNewIfNotExists = true)
         {
             if (_currentProject == null && forceNewIfNotExists)
-                _currentProject = new Project { Erzeugt = DateTime.Now };
+                _currentProject = new PolSelec.DataModel.Core.NonDatabase.Project { Erzeugt = DateTime.Now };
 
             return _currentProject;
         }
 
-        public Project CreateNewProject()
+        public PolSelec.DataModel.Core.NonDatabase.Project CreateNewProject()
         {
-            _currentProject = new Project { Erzeugt = DateTime.Now };
+            _currentProject = new PolSelec.DataModel.Core.NonDatabase.Project { Erzeugt = DateTime.Now };
             _projectStoreProvider.CurrentProjectFilePath = null;
             DmPolSelecFormStoff.SetBevorzugteWerkstoffe(GetAlleFormstoffe(), null);
             SetAuswahl(null);
@@ -231,9 +230,9 @@ namespace PolSelecNew.Ui.Views
         /// <summary>
         /// Übernimmt ein geladenes Projekt: seine Kriterien werden im Baum gewählt.
         /// </summary>
-        public void UpdateProject(Project project)
+        public void UpdateProject(PolSelec.DataModel.Core.NonDatabase.Project project)
         {
-            _currentProject = project ?? new Project { Erzeugt = DateTime.Now };
+            _currentProject = project ?? new PolSelec.DataModel.Core.NonDatabase.Project { Erzeugt = DateTime.Now };
             SetAuswahl(_currentProject.SelectedCriteriaList);
         }
 
