@@ -1,5 +1,8 @@
 using System;
 using System.Globalization;
+using System.Linq;
+using PolSelec.Domain;
+using PolSelecNet48.DataService;
 using PolTolerances.DataModel;
 using Telvibex.Datamodel.Campus;
 using Telvibex.Datamodel.Plastics;
@@ -16,6 +19,8 @@ namespace PolSelec.Example
 
         private static void Main()
         {
+            CultureInfo.CurrentUICulture = new CultureInfo("de-DE");
+
             // Kurzzeichen zerlegen und wieder zusammensetzen
             var formStoff = FormStoff.CreateByKomplettesKurzzeichen("PA66-(GF20+MD10) FR(40)");
             Console.WriteLine("Kurzzeichen: " + formStoff.GetKurzzeichenKomplett("de") + "  (Polymer " + formStoff.Polymer.Kuerzel + ")");
@@ -49,6 +54,21 @@ namespace PolSelec.Example
                 var reihe = entscheidungen.GetResult(punkte);
                 Console.WriteLine($"Toleranzreihe: {punkte} Punkte -> {(reihe.HasValue ? ToleranzReihe.GetTypeAsReadableText(reihe.Value) : "keine")}");
             }
+
+            // Werkstoffauswahl auf PolSelec.db: zwei Kriterien verschiedener Gruppen ankreuzen
+            var dataService = new PolSelecNet48DataService();
+            dataService.Init(null);
+            var root = DmAuswahlKriterium.CreateTree(dataService.ReadAuswahlkriterien());
+            var formStoffe = DmPolSelecFormStoff.CreateAll(dataService.ReadPolSelecFormstoffe(),
+                dataService.ReadSystemConfiguration("Demo", "PolSelecFormStoffe")?.Value);
+            foreach (var id in new long[] { 13, 64 })
+            {
+                var kriterium = DmAuswahlKriterium.FindTreeItemById(root, id);
+                kriterium.FürWstAuswahlSelected = true;
+                Console.WriteLine("Kriterium: " + kriterium.GetPfad());
+            }
+            var ergebnis = DmPolSelecFormStoff.AuswahlAnwenden(formStoffe, root, dataService.ReadZuordnungen());
+            Console.WriteLine($"Ergebnis ({ergebnis.Count} von {formStoffe.Count}): " + string.Join(", ", ergebnis.Select(m => m.PolSelecFormStoff_Bezeichnung)));
         }
     }
 }
