@@ -341,6 +341,7 @@ namespace PolSelecNew.Ui.Views
             }
 
             GridErgebnis.Visibility = gruppiert ? Visibility.Collapsed : Visibility.Visible;
+            GridErgebnisGruppiert.Content = gruppiert ? new DataGridWerkstoffErgebnisGruppiert() : null;
             GridErgebnisGruppiert.Visibility = gruppiert ? Visibility.Visible : Visibility.Collapsed;
         }
 
