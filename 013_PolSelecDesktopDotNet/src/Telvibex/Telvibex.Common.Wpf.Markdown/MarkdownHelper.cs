@@ -1,7 +1,6 @@
 using System;
 using System.Text.RegularExpressions;
 using System.Windows;
-using System.Windows.Controls;
 using System.Windows.Documents;
 
 namespace Telvibex.Common.Wpf.Markdown
@@ -13,25 +12,6 @@ namespace Telvibex.Common.Wpf.Markdown
     public static class MarkdownHelper
     {
         private static readonly Regex Auszeichnung = new Regex(@"(\*\*.+?\*\*|<b>.+?</b>|\*[^*\s][^*]*?\*)", RegexOptions.Singleline);
-
-        /// <summary>
-        /// Text eines TextBlocks, mit Auszeichnungen dargestellt
-        /// </summary>
-        public static readonly DependencyProperty TextProperty = DependencyProperty.RegisterAttached(
-            "Text", typeof(string), typeof(MarkdownHelper), new PropertyMetadata(null, OnTextChanged));
-
-        public static string GetText(DependencyObject element) => (string)element.GetValue(TextProperty);
-
-        public static void SetText(DependencyObject element, string value) => element.SetValue(TextProperty, value);
-
-        private static void OnTextChanged(DependencyObject d, DependencyPropertyChangedEventArgs e)
-        {
-            if (d is TextBlock textBlock)
-            {
-                textBlock.Inlines.Clear();
-                CreateInlines(textBlock.Inlines, e.NewValue as string);
-            }
-        }
 
         /// <summary>
         /// Fügt den Text als Absätze und Aufzählungen an blocks an.
@@ -71,7 +51,7 @@ namespace Telvibex.Common.Wpf.Markdown
         /// <summary>
         /// Fügt den Text als Runs an inlines an; Zeilen werden umgebrochen, "- " am Zeilenanfang wird ein Aufzählungspunkt.
         /// </summary>
-        public static void CreateInlines(InlineCollection inlines, string markdownText)
+        private static void CreateInlines(InlineCollection inlines, string markdownText)
         {
             if (string.IsNullOrEmpty(markdownText))
                 return;
