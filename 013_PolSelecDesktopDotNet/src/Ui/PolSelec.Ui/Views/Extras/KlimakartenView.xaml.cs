@@ -1,8 +1,10 @@
 using System;
 using System.Windows;
 using System.Windows.Controls;
+using System.Windows.Documents;
 using PolSelec.Definitions.Core;
 using PolSelecNew.Ui.ViewModels.Extras;
+using Telvibex.Common.Wpf.Markdown;
 
 namespace PolSelecNew.Ui.Views.Extras
 {
@@ -18,6 +20,12 @@ namespace PolSelecNew.Ui.Views.Extras
             InitializeComponent();
             _viewModel = new KlimakartenViewModel();
             DataContext = _viewModel;
+
+            // der Hinweis hebt die Wahlmöglichkeiten **fett** hervor
+            var hinweis = new FlowDocument();
+            MarkdownHelper.CreateBlocks(hinweis.Blocks,
+                PolSelec.Language.Properties.Resources.Wählen_Sie_zunächst_die_Klimaart____UV_Strahlung___oder___Temperatur____und_danach_die_Region____Kontinent___oder___Global____);
+            HinweisKlimaart.Document = hinweis;
         }
 
         private void Klimawert_OnChecked(object sender, RoutedEventArgs e)
