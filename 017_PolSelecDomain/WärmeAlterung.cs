@@ -19,9 +19,6 @@ namespace PolSelec.Domain
         /// <param name="tempErhoehungBeiLebensdauerHalbierung">ΔT in °C, um die eine höhere Temperatur die Lebensdauer halbiert</param>
         public WärmeAlterung(int tempErhoehungBeiLebensdauerHalbierung)
         {
-            if (tempErhoehungBeiLebensdauerHalbierung <= 0)
-                throw new ArgumentOutOfRangeException(nameof(tempErhoehungBeiLebensdauerHalbierung));
-
             _tempErhoehungBeiLebensdauerHalbierung = tempErhoehungBeiLebensdauerHalbierung;
         }
 
