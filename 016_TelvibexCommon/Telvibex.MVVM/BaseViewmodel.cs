@@ -15,15 +15,17 @@ namespace Telvibex.MVVM
         /// <summary>
         /// Sprache der Oberfläche als Zwei-Buchstaben-Code
         /// </summary>
-        public string Language
+        public string Language => GetUiLanguage();
+
+        /// <summary>
+        /// Sprache der Oberfläche: aus der Benutzereinstellung Language, sonst die aktuelle UI-Kultur
+        /// </summary>
+        public static string GetUiLanguage()
         {
-            get
-            {
-                var language = UserSettingsProvider.GetLanguage();
-                return string.IsNullOrWhiteSpace(language)
-                    ? CultureInfo.CurrentUICulture.TwoLetterISOLanguageName
-                    : language.Substring(0, 2).ToLowerInvariant();
-            }
+            var language = UserSettingsProvider.GetLanguage();
+            return string.IsNullOrWhiteSpace(language)
+                ? CultureInfo.CurrentUICulture.TwoLetterISOLanguageName
+                : language.Substring(0, 2).ToLowerInvariant();
         }
 
         protected bool SetField<T>(ref T field, T value, [CallerMemberName] string propertyName = null)

@@ -1,11 +1,10 @@
 using System;
 using System.Diagnostics;
-using System.Globalization;
 using System.Reflection;
 using System.Windows;
-using Telvibex.Common.App.Settings;
 using Telvibex.Common.App.Startup;
 using Telvibex.LoggingService;
+using Telvibex.MVVM;
 using Telvibex.PrismServices;
 
 namespace Telvibex.Common.Wpf.Applications.Provider
@@ -22,13 +21,9 @@ namespace Telvibex.Common.Wpf.Applications.Provider
         /// </summary>
         public void ShowHelp()
         {
-            var language = UserSettingsProvider.GetLanguage();
-            language = string.IsNullOrWhiteSpace(language)
-                ? CultureInfo.CurrentUICulture.TwoLetterISOLanguageName
-                : language.Substring(0, 2).ToLowerInvariant();
             var name = Assembly.GetEntryAssembly()?.GetName().Name;
 
-            ShowHelp(null, BaseApp.GetlocalHelpFilePath(GetLoggingService(), name, language));
+            ShowHelp(null, BaseApp.GetlocalHelpFilePath(GetLoggingService(), name, BaseViewmodel.GetUiLanguage()));
         }
 
         /// <summary>
