@@ -242,8 +242,8 @@ public class AuswahlKriterienViewModel : BaseViewmodel
                 {
                     foreach (var childMenge in CollectionOfSelectedDomainKriterien
                                  .Where(m =>
-                                     m.DomainParent?.CurrentKriterium?.Parent_Id ==
-                                     item.DomainParent?.CurrentKriterium?.Parent_Id).ToList())
+                                     m.DomainParent?.CurrentKriterium?.Id ==
+                                     item.DomainParent?.CurrentKriterium?.Id).ToList())
                     {
                         CollectionOfSelectedDomainKriterien.Remove(childMenge);
                     }
