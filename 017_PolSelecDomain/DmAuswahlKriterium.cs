@@ -50,8 +50,6 @@ namespace PolSelec.Domain
         /// </summary>
         public string Beschreibung => InSprache(CurrentKriterium.Beschreibung, CurrentKriterium.BeschreibungEn);
 
-        public bool HatBeschreibung => !string.IsNullOrWhiteSpace(Beschreibung);
-
         public bool IstBlatt => Childs.Count == 0;
 
         public EnumDefinitions.ETypeOfForderung TypeOfForderung =>

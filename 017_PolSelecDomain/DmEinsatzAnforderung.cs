@@ -12,7 +12,6 @@ namespace PolSelec.Domain
         public DmEinsatzAnforderung(EinsatzAnforderungen einsatzAnforderung, DmEinsatzAnforderung domainParent)
         {
             CurrentEinsatzAnforderung = einsatzAnforderung;
-            DomainParent = domainParent;
             Childs = (einsatzAnforderung.EinsatzAnforderungen1 ?? Enumerable.Empty<EinsatzAnforderungen>())
                 .OrderBy(m => m.Id)
                 .Select(m => new DmEinsatzAnforderung(m, this))
@@ -20,8 +19,6 @@ namespace PolSelec.Domain
         }
 
         public EinsatzAnforderungen CurrentEinsatzAnforderung { get; }
-
-        public DmEinsatzAnforderung DomainParent { get; }
 
         public List<DmEinsatzAnforderung> Childs { get; }
 

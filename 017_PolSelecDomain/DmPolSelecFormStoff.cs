@@ -28,11 +28,6 @@ namespace PolSelec.Domain
         public string PolSelecFormStoff_Bezeichnung => PolSelecFormStoff?.Bezeichnung?.Trim();
 
         /// <summary>
-        /// Beschreibung in der Sprache der Oberfläche
-        /// </summary>
-        public string Beschreibung => InSprache(PolSelecFormStoff?.Beschreibung, PolSelecFormStoff?.BeschreibungEn);
-
-        /// <summary>
         /// Formstoff gehört zur Demo-Menge (SystemConfigurations "Demo"/"PolSelecFormStoffe")
         /// </summary>
         public bool Useable

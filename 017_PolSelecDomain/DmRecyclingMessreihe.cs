@@ -14,8 +14,6 @@ namespace PolSelec.Domain
     /// </summary>
     public class DmRecyclingMessreihe : DmBase
     {
-        public PropertyChanges PropertyChange { get; set; }
-
         public string FormstoffKürzel { get; set; }
 
         public string Eigenschaft { get; set; }
@@ -86,7 +84,6 @@ namespace PolSelec.Domain
                 messreihe.TypeOfAdditionsRegel = regel;
             }
 
-            messreihe.PropertyChange = propertyChange;
             return messreihe;
         }
 

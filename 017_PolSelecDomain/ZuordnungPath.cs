@@ -10,8 +10,6 @@ namespace PolSelec.Domain
     /// </summary>
     public class ZuordnungPath
     {
-        public long AuswahlKriteriumId { get; set; }
-
         public string Path { get; set; }
 
         public EnumDefinitions.ETypeOfStablisierung TypeOfStabilisierung { get; set; }
@@ -36,7 +34,6 @@ namespace PolSelec.Domain
 
                 result.Add(new ZuordnungPath
                 {
-                    AuswahlKriteriumId = knoten.CurrentKriterium.Id,
                     Path = knoten.GetPfad(),
                     TypeOfStabilisierung = (EnumDefinitions.ETypeOfStablisierung)zuordnung.TypeOfStabilisierung
                 });

@@ -10,12 +10,9 @@ namespace Telvibex.Common.App.Interaction.Provider
         protected SoftwareVersionProviderBase(bool isFullVersion, string softwareName)
         {
             _isDemoVersion = !isFullVersion;
-            SoftwareName = softwareName;
         }
 
         public event Action<bool> OnIsDemoVersionChanged;
-
-        public string SoftwareName { get; }
 
         public bool IsDemoVersion
         {

@@ -7,9 +7,6 @@ namespace Telvibex.Datamodel.Common
     {
         public StrValueAttribute(string value)
         {
-            Value = value;
         }
-
-        public string Value { get; }
     }
 }

@@ -15,14 +15,11 @@ namespace LiveCharts
 
     public class ChartPoint
     {
-        public double X { get; set; }
         public double Y { get; set; }
     }
 
     public interface ISeriesView
     {
-        IChartValues Values { get; set; }
-        string Title { get; set; }
     }
 }
 
@@ -30,10 +27,6 @@ namespace LiveCharts.Defaults
 {
     public class ObservablePoint
     {
-        public ObservablePoint()
-        {
-        }
-
         public ObservablePoint(double x, double y)
         {
             X = x;

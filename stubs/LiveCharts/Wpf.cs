@@ -14,9 +14,7 @@ namespace LiveCharts
 
     public class CoreRectangle
     {
-        public double Left { get; set; }
         public double Top { get; set; }
-        public double Width { get; set; }
         public double Height { get; set; }
     }
 

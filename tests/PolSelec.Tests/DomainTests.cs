@@ -136,7 +136,8 @@ namespace PolSelec.Tests
         {
             var profil = ZuordnungPath.CreateWerkstoffProfil(_root, _db.Zuordnungen, 6);
 
-            Assert.Equal(new long[] { 14, 25, 31, 42, 53, 62 }, profil.Select(m => m.AuswahlKriteriumId));
+            Assert.Equal(new long[] { 14, 25, 31, 42, 53, 62 }.Select(id => DmAuswahlKriterium.FindTreeItemById(_root, id).GetPfad()),
+                profil.Select(m => m.Path));
             Assert.Equal(new[] { 0, 10, 0, 0, 0, 20 }, profil.Select(m => (int)m.TypeOfStabilisierung));
             var gruppe = DmAuswahlKriterium.FindTreeItemById(_root, 10).KurzBezeichnung;
             Assert.Equal($"{gruppe} / {DmAuswahlKriterium.FindTreeItemById(_root, 14).KurzBezeichnung}", profil[0].Path);
@@ -156,8 +157,7 @@ namespace PolSelec.Tests
         [Fact]
         public void Messreihen_FromPropertyChanges_WithDemoSets()
         {
-            var reihen = DmRecyclingMessreihe.CreateAll(_db.PropertyChanges, _db.DemoMessreihen)
-                .OrderBy(m => m.PropertyChange.Id).ToList();
+            var reihen = DmRecyclingMessreihe.CreateAll(_db.PropertyChanges, _db.DemoMessreihen);
 
             Assert.Equal(new[] { "PA6-GF30", "PP", "PBT-GF28/32", "PC" }, reihen.Select(m => m.FormstoffKürzel));
             Assert.Equal(new[] { true, true, false, false }, reihen.Select(m => m.Useable));
