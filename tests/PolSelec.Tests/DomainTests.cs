@@ -144,7 +144,7 @@ namespace PolSelec.Tests
         }
 
         [Fact]
-        public void EinsatzAnforderungen_TreeFromTheRoots()
+        public void EinsatzAnforderungen_TreeFromTheRoots_LeafSelectsItsCriteria()
         {
             var root = new DmEinsatzAnforderung(DmEinsatzAnforderung.GetRoots(_db.EinsatzAnforderungen).Single(), null);
 
@@ -152,6 +152,16 @@ namespace PolSelec.Tests
             var motorraum = root.Childs[0].Childs[0];
             Assert.Equal(new long[] { 7, 8 }, motorraum.Childs.Select(m => m.CurrentEinsatzAnforderung.Id));
             Assert.Empty(motorraum.Childs[0].Childs);
+
+            // "Steckverbinder im Motorraum" übernehmen, wie AuswahlKriterienWindow es tut
+            var service = new PolSelecNet48DataService();
+            service.Init(null);
+            foreach (var kriterium in service.ReadAuswahlKriterienDerEinsatzAnforderung(motorraum.Childs[1].CurrentEinsatzAnforderung.Id))
+                DmAuswahlKriterium.FindTreeItemById(_root, kriterium.Id).FürWstAuswahlSelected = true;
+
+            Assert.Equal(new long[] { 14, 41, 42 }, Ids(_root.GetAusgewählteKnoten()).OrderBy(m => m));
+            Assert.Equal(new[] { "PBT-GF30" }, DmPolSelecFormStoff.AuswahlAnwenden(_formstoffe, _root, _db.Zuordnungen)
+                .Select(m => m.PolSelecFormStoff_Bezeichnung));
         }
 
         [Fact]

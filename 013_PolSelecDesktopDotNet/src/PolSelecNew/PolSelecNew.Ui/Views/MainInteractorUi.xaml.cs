@@ -117,7 +117,7 @@ namespace PolSelecNew.Ui.Views
 
         public List<PolSelec.DataModel.Core.EinsatzAnforderungen> GetAlleEinsatzAnforderungen()
         {
-            return _dbProvider.ReadEinsatzAnforderungen();
+            return DmEinsatzAnforderung.GetRoots(_dbProvider.ReadEinsatzAnforderungen());
         }
 
         public List<Auswahlkriterien> GetAuswahlKriterienDerEinsatzAnforderung(long idEinsatzAnforderungKnoten)
