@@ -160,8 +160,7 @@ namespace PolSelec.Tests
                 DmAuswahlKriterium.FindTreeItemById(_root, kriterium.Id).FürWstAuswahlSelected = true;
 
             Assert.Equal(new long[] { 14, 41, 42 }, Ids(_root.GetAusgewählteKnoten()).OrderBy(m => m));
-            Assert.Equal(new[] { "PBT-GF30" }, DmPolSelecFormStoff.AuswahlAnwenden(_formstoffe, _root, _db.Zuordnungen)
-                .Select(m => m.PolSelecFormStoff_Bezeichnung));
+            Assert.Equal(new long[] { 6 }, Anwenden()); // PBT-GF30
         }
 
         [Fact]
