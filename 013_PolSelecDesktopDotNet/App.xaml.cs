@@ -1,5 +1,4 @@
 using System;
-using System.IO;
 using System.Windows;
 using Telvibex.Common;
 using Telvibex.Common.App.DataExchange;
@@ -34,9 +33,7 @@ namespace PolSelecNew.Ui
             dataService.Init(FnWrapper.GetT56ffgHm());
             services.RegisterInstance(dataService);
 
-            // Init legt den Ordner <folder>/Telvibex/PolSelec nicht an
             var folder = Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData);
-            Directory.CreateDirectory(Path.Combine(folder, "Telvibex", "PolSelec"));
             UserSettingsProvider.SetMinimumDefaultSettings();
             UserSettingsProvider.Init(folder, "PolSelec", true,
                 new UserSetting

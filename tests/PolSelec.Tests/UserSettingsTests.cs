@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using Newtonsoft.Json;
 using Telvibex.Common.App.DataExchange;
 using Telvibex.Common.App.Settings;
@@ -65,6 +66,33 @@ namespace PolSelec.Tests
             Assert.Equal((object)true, P.GetValue<bool>(Hinweis));
             Assert.Equal("en", P.GetLanguage());
             Assert.Equal(6, StoredSettings().Count);
+        }
+
+        [Fact]
+        public void FirstRunWithoutMinimumDefaultsOrFolderStillSavesTheSettings()
+        {
+            // a fresh process: no minimum defaults set, no folder Telvibex/<software> yet
+            typeof(P).GetField("defaultSettings", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
+            var eigene = new UserSetting { Key = P.KEY_TEMPERHOEHUNGBEILEBENSDAUERHALBIERUNG, Type = typeof(int), Value = "10" };
+
+            P.Init(_folder, Software, true, eigene);
+            P.Init(_folder, Software, true, eigene);
+
+            Assert.Equal((object)10, P.GetValue<int>(P.KEY_TEMPERHOEHUNGBEILEBENSDAUERHALBIERUNG));
+            Assert.Equal(5, StoredSettings().Count);
+            Assert.Equal(5, P.GetDefaults().Select(d => d.Key).Distinct().Count());
+            Assert.Equal(5, P.GetDefaults().Length);
+        }
+
+        [Fact]
+        public void ADamagedSettingsFileIsNotOverwrittenWithDefaults()
+        {
+            Directory.CreateDirectory(Path.GetDirectoryName(SettingsFile));
+            File.WriteAllText(SettingsFile, "kein verschlüsselter Inhalt");
+
+            Init();
+
+            Assert.Equal("kein verschlüsselter Inhalt", File.ReadAllText(SettingsFile));
         }
 
         [Fact]

@@ -237,9 +237,15 @@ namespace Telvibex.Common.App.Settings
                 loggingService = null;
             }
 
+            if (defaultSettings == null)
+                SetMinimumDefaultSettings();
+
             if (softwareSpecificUserSettings != null)
                 foreach (var softwareSpecificUserSetting in softwareSpecificUserSettings)
+                {
+                    defaultSettings.RemoveAll(m => m.Key == softwareSpecificUserSetting.Key);
                     defaultSettings.Add(softwareSpecificUserSetting);
+                }
 
             try
             {
@@ -258,7 +264,8 @@ namespace Telvibex.Common.App.Settings
                     {
                         userSettingsItems.AddRange(softwareSpecificUserSettings);
                         AddNewItemsIfDosntExists(defaultSettings?.ToArray());
-                        if (saveIt)
+                        // eine vorhandene, aber unlesbare Datei wird nicht mit Vorgaben überschrieben
+                        if (saveIt && !File.Exists(filePath))
                             Save();
                     }
                 }
@@ -289,6 +296,7 @@ namespace Telvibex.Common.App.Settings
                 var contentAsString = JsonConvert.SerializeObject(userSettingsItems, jsonSerializerSettings);
                 var encryptContent = StringEncryptor.Instance.EncryptStringToString_Aes(contentAsString);
 
+                Directory.CreateDirectory(Path.GetDirectoryName(filePath));
                 File.WriteAllText(filePath, encryptContent);
             }
             catch (Exception ex)
