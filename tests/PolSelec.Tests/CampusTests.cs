@@ -24,6 +24,7 @@ namespace PolSelec.Tests
         [InlineData("8 / 12", 8.0, 12.0)]
         [InlineData(">160", 160.0, null)]
         [InlineData("-", null, null)]
+        [InlineData("1,5 / 2,25", 1.5, 2.25)]
         public void ParseGivesDryAndConditionedValues(string text, double? trocken, double? kond)
         {
             CampusPropertyValue.ParseTrockenUndKonditioniertValues(text, out var t, out var k);
@@ -44,6 +45,9 @@ namespace PolSelec.Tests
             Assert.False(CampusPropertyConditionValue.AreEqual(a, new List<CampusPropertyConditionValue> { Cond("Temperatur", "275"), Cond("Last", "5", "N") }));
             Assert.False(CampusPropertyConditionValue.AreEqual(a, new List<CampusPropertyConditionValue> { Cond("Temperatur", "275"), Cond("Last", "2.16", "kg") }));
             Assert.False(CampusPropertyConditionValue.AreEqual(a, a.Take(1).ToList()));
+
+            var gleicherWert = new List<CampusPropertyConditionValue> { Cond("Temperatur", "5"), Cond("Last", "5", "kg") };
+            Assert.True(CampusPropertyConditionValue.AreEqual(gleicherWert, new List<CampusPropertyConditionValue> { Cond("Last", "5", "kg"), Cond("Temperatur", "5") }));
         }
 
         [Fact]
@@ -89,12 +93,12 @@ namespace PolSelec.Tests
         }
 
         [Fact]
-        public void PropertyPathNamesGroupThenParentInTheLanguage()
+        public void PropertyPathNamesParentThenGroupInTheLanguage()
         {
             var property = Property();
 
-            Assert.Equal("Mechanische Eigenschaften / Eigenschaften", property.GetPropertyPath("de"));
-            Assert.Equal("Mechanical properties / Properties", property.GetPropertyPath("en"));
+            Assert.Equal("Eigenschaften / Mechanische Eigenschaften", property.GetPropertyPath("de"));
+            Assert.Equal("Properties / Mechanical properties", property.GetPropertyPath("en"));
             property.PropertyGroup.ParentGroup = null;
             Assert.Equal("Mechanische Eigenschaften", property.GetPropertyPath("de"));
         }
@@ -109,7 +113,6 @@ namespace PolSelec.Tests
             var sheet = new ProductDataSheet("en") { PropertyValues = values };
 
             Assert.Equal(new[] { "Mechanical", "Thermal" }, sheet.PropertyGroups.Select(g => g.Name));
-            values.RemoveAt(3); // the lookup by group needs every value to have a group
             Assert.Equal(new[] { values[0], values[2] }, sheet.GetPropertyValuesByGroup(1));
             Assert.Null(new ProductDataSheet("de").PropertyGroups);
         }
@@ -122,11 +125,12 @@ namespace PolSelec.Tests
             var laugen = new CampusPropertyGroup { Id = 12, Name = "Laugen", NameEn = "Bases", ParentGroup = chemie };
             var sonstige = new CampusPropertyGroup { Id = 13, Name = "Sonstige", ParentGroup = new CampusPropertyGroup { Name = "Andere" } };
             CampusMediumResistance Res(CampusPropertyGroup g) => new CampusMediumResistance { Medium = new CampusMedium { PropertyGroup = g } };
-            var resistances = new List<CampusMediumResistance> { Res(saeuren), Res(laugen), Res(saeuren), Res(sonstige), Res(chemie) };
+            var resistances = new List<CampusMediumResistance> { Res(saeuren), Res(laugen), Res(saeuren), Res(sonstige), Res(chemie), new CampusMediumResistance() };
             var sheet = new ProductDataSheet("de") { MediumResistances = resistances };
 
             Assert.Equal(new[] { "Säuren", "Laugen" }, sheet.MediaGroups.Select(g => g.Name));
             Assert.Equal(new[] { resistances[0], resistances[2] }, sheet.GetMediumResisitancesByGroup(11));
+            Assert.Null(new ProductDataSheet("de").GetMediumResisitancesByGroup(11));
         }
     }
 }

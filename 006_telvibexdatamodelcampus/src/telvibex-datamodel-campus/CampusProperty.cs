@@ -38,7 +38,7 @@ namespace Telvibex.Datamodel.Campus
         {
             get
             {
-                return NameEn + " [" + this.Unit + "]";
+                return NameEn + " [" + this.UnitEn + "]";
             }
         }
         /// <summary>
@@ -161,7 +161,7 @@ namespace Telvibex.Datamodel.Campus
             if (this.PropertyGroup.ParentGroup != null)
             {
                 var tempParent = language == "de" ? this.PropertyGroup.ParentGroup.Name : this.PropertyGroup.ParentGroup.NameEn;
-                temp = temp + " / " + tempParent;
+                temp = tempParent + " / " + temp;
             }
 
            

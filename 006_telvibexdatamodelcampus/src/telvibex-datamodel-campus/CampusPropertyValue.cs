@@ -189,7 +189,7 @@ namespace Telvibex.Datamodel.Campus
             {
                 //
                 // z.B:"8 / 12" oder 160  eventuell mit >160
-                Regex rx1 = new Regex(@"(>[0-9,*.-N]{1,})|([0-9,*.-N]{1,})|(\ \/\ )|([0-9,*.-N]{1,})|(>[0-9,*.-N]{1,})");
+                Regex rx1 = new Regex(@"(>[0-9,*.\-EN]{1,})|([0-9,*.\-EN]{1,})|(\ \/\ )|([0-9,*.\-EN]{1,})|(>[0-9,*.\-EN]{1,})");
                 MatchCollection matches = rx1.Matches(value);
 
                 // set default (problem if value is on every position 0, 2 or 4)
@@ -240,6 +240,7 @@ namespace Telvibex.Datamodel.Campus
         public static bool GetDoubleValue(string valueAsText, out double? value)
         {
             value = null;
+            valueAsText = valueAsText?.Replace(',', '.'); // Dezimalkomma, kein Tausendertrennzeichen
             IFormatProvider formatProvider = new CultureInfo("en-GB");
             bool success = decimal.TryParse(valueAsText, NumberStyles.AllowExponent, formatProvider, out decimal valueAsDecimal);
 

@@ -93,14 +93,14 @@ namespace Telvibex.Datamodel.Campus
         // Domain-Methods
         public List<CampusMediumResistance> GetMediumResisitancesByGroup(long propGroupId)
         {
-            return this.MediumResistances
-                .Where(m => m.Medium.PropertyGroup.Id == propGroupId)
+            return this.MediumResistances?
+                .Where(m => m.Medium?.PropertyGroup?.Id == propGroupId)
                 .ToList();
         }
         public List<CampusPropertyValue> GetPropertyValuesByGroup(long propGroupId)
         {
             return this.PropertyValues?
-                .Where(m => m.Property.PropertyGroup.Id == propGroupId)
+                .Where(m => m.Property.PropertyGroup?.Id == propGroupId)
                 .ToList();
         }
     }
