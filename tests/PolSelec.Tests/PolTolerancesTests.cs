@@ -89,6 +89,7 @@ namespace PolSelec.Tests
         [InlineData("> 400", 400.0, false)]
         [InlineData("> 400", 400.5, true)]
         [InlineData("≤ 3", 3.0, true)]
+        [InlineData("≥ 0,5 bis ≤ 3", 0.5, true)]
         [InlineData("über 400", 500.0, false)]
         [InlineData("≥ 6 bis ≤ 30", null, null)]
         public void SizeIsCheckedAgainstTheRangeText(string bereich, double? masz, bool? expected)

@@ -30,13 +30,13 @@ namespace PolTolerances.DataModel
                     return (null);
                 
                 
-                Regex regex = new Regex("([>≥<≤]{1,2})|([0-9]{1,})|([.]{3})|([>≥<≤]{1,2})|([0-9]{1,})");
+                Regex regex = new Regex("([>≥<≤]{1,2})|([0-9]{1,}(?:[.,][0-9]{1,})?)|([.]{3})|([>≥<≤]{1,2})|([0-9]{1,}(?:[.,][0-9]{1,})?)");
                 myMatches = regex.Matches(maßBereichAsText.Replace(" bis ", "..."));
 
                 if (myMatches.Count == 5)
                 {
-                    double range1=Convert.ToDouble(myMatches[1].Value);
-                    double range2 = Convert.ToDouble(myMatches[4].Value); 
+                    double range1=ConvertToDouble(myMatches[1].Value);
+                    double range2 = ConvertToDouble(myMatches[4].Value); 
 
                     if (myMatches[0].Value == "≥" && myMatches[3].Value == "≤") return (masz >= range1 && masz <= range2);
                     if (myMatches[0].Value == ">" && myMatches[3].Value == "≤") return (masz > range1 && masz <= range2);
@@ -47,7 +47,7 @@ namespace PolTolerances.DataModel
 
                 if (myMatches.Count == 2)
                 {
-                    double range = Convert.ToDouble(myMatches[1].Value);
+                    double range = ConvertToDouble(myMatches[1].Value);
                     if (myMatches[0].Value == "≤") return (masz <= range);
                     if (myMatches[0].Value == "<") return (masz < range);
                     if (myMatches[0].Value == "≥") return (masz >= range);
