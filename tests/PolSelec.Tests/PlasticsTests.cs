@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
+using Newtonsoft.Json;
 using Telvibex.Datamodel.Common;
 using Telvibex.Datamodel.Plastics;
 using Xunit;
@@ -45,6 +46,16 @@ namespace PolSelec.Tests
         public void AnteileListeReadsEveryAdditiveWithoutParentheses()
         {
             Assert.Equal("GF20;MD10", Anteile(FormmasseZusatzStoff.CreateAnteileListeVonKurzeichenTeil("GF20+MD10")));
+        }
+
+        [Fact]
+        public void AdditiveWithoutWearFactorHasNoneAndStillSerializes()
+        {
+            var zusatzStoff = FormStoff.CreateByKomplettesKurzzeichen("PA6-GF30").ZusatzStoffAnteile[0].FormmasseZusatzStoff;
+
+            Assert.Null(zusatzStoff.VerschleissFaktorMax);
+            Assert.Null(zusatzStoff.VerschleissFaktorMin);
+            Assert.Contains("\"VerschleissFaktorMax\": null", JsonConvert.SerializeObject(zusatzStoff, Formatting.Indented));
         }
 
         [Fact]

@@ -118,19 +118,19 @@ namespace Telvibex.Datamodel.Plastics
             }
         }
 
-        public double VerschleissFaktorMax
+        public double? VerschleissFaktorMax
         {
             get
             {
-                return GetStoffeigenschaftswertBis("WerkzeugVerschleissFator").Value;
+                return GetStoffeigenschaftswertBis("WerkzeugVerschleissFator");
             }
         }
 
-        public double VerschleissFaktorMin
+        public double? VerschleissFaktorMin
         {
             get
             {
-                return GetStoffeigenschaftswertVon("WerkzeugVerschleissFator").Value;
+                return GetStoffeigenschaftswertVon("WerkzeugVerschleissFator");
             }
         }
 

@@ -174,7 +174,7 @@ namespace Telvibex.Datamodel.Plastics
                 polymerKz = polymerKz + " " + charakt;
             }
 
-            List<ZusatzStoffAnteil> zusatzStoffAnteile = null;
+            List<ZusatzStoffAnteil> zusatzStoffAnteile = new List<ZusatzStoffAnteil>();
             if (!string.IsNullOrEmpty(zusatzStoffKz))
             {
                 zusatzStoffAnteile = FormmasseZusatzStoff.CreateAnteileListeVonKurzeichenTeil(zusatzStoffKz);
@@ -490,7 +490,7 @@ namespace Telvibex.Datamodel.Plastics
                 var zusatzStoffeTeil = anteilCount > 1 ? "(" : string.Empty;
                 foreach (var anteil in ZusatzStoffAnteile)
                 {
-                    var range = anteil.ProzentBis.HasValue ? anteil.ProzentVon.ToString() + "/" + anteil.ProzentBis.Value.ToString() : anteil.ProzentVon.ToString(CultureInfo.InvariantCulture);
+                    var range = anteil.ProzentBis.HasValue ? anteil.ProzentVon.ToString(CultureInfo.InvariantCulture) + "/" + anteil.ProzentBis.Value.ToString(CultureInfo.InvariantCulture) : anteil.ProzentVon.ToString(CultureInfo.InvariantCulture);
                     zusatzStoffeTeil = zusatzStoffeTeil + anteil.FormmasseZusatzStoff.Kuerzel + range + "+";
                 }
                 zusatzStoffeTeil = zusatzStoffeTeil.TrimEnd(new char[] { '+' });
