@@ -13,7 +13,7 @@ namespace Telvibex.Common
         {
             var sorted = ascending ? collection.OrderBy(keySelector).ToList() : collection.OrderByDescending(keySelector).ToList();
             for (var i = 0; i < sorted.Count; i++)
-                collection.Move(collection.IndexOf(sorted[i]), i);
+                collection.Move(i + collection.Skip(i).ToList().IndexOf(sorted[i]), i); // erst ab i: davor steht schon Sortiertes
         }
     }
 }
