@@ -14,6 +14,7 @@ namespace Telvibex.LoggingService
     public class LoggingService : ILoggingService
     {
         static ILoggingService loggingService;
+        static readonly object instanceLock = new object();
 
         LoggingService()
         {
@@ -24,9 +25,12 @@ namespace Telvibex.LoggingService
         {
             get
             {
-                if (LoggingService.loggingService == null)
+                lock (instanceLock)
                 {
-                    LoggingService.loggingService = new LoggingService();
+                    if (LoggingService.loggingService == null)
+                    {
+                        LoggingService.loggingService = new LoggingService();
+                    }
                 }
 
                 return LoggingService.loggingService;
