@@ -53,8 +53,12 @@ namespace PolSelecNew.Ui.Views.Extras
                     var busyIndicator = BusyIndicator.Start();
                     await Dispatcher.InvokeAsync(() =>
                     {
-                        MyChart.Series.Clear();
-                        CreateSeries();
+                        // die Liste füllt das ViewModel im Hintergrund: lesen erst, wenn keine Aktualisierung läuft
+                        lock (_viewModel.ListOfTemperaturLineSeries)
+                        {
+                            MyChart.Series.Clear();
+                            CreateSeries();
+                        }
                     });
 
                     busyIndicator.Close();

@@ -116,7 +116,7 @@ namespace PolSelecNew.Ui.ViewModels.Extras
             get => _selectedFormStoff;
             set
             {
-                if (!SetField(ref _selectedFormStoff, value)) return;
+                if (!SetField(ref _selectedFormStoff, value) || _selectedFormStoff == null) return;
                 _mainInteractorUi.GetVonBisValuesByAuswahlkriterium(
                     _selectedFormStoff.PolSelecFormStoff.Id, "Dauerwärmebeständigkeit (Jahre)", out var vonValues,
                     out var bisValues);
@@ -169,7 +169,7 @@ namespace PolSelecNew.Ui.ViewModels.Extras
             try
             {
                 if (_dauerwaermebestaendigBis == null) return;
-                var waermeAlterung = new WärmeAlterung((int)UserSettingsProvider.GetValue<int>("TempErhoehungBeiLebensdauerHalbierung", (List<UserSetting>)null))
+                var waermeAlterung = new WärmeAlterung(TempErhoehungBeiHalbierungLebensdauer)
                 {
                     AnwendungsTempGradCVon = InputAnwendungsTemperaturVon
                 };
@@ -181,8 +181,9 @@ namespace PolSelecNew.Ui.ViewModels.Extras
                     _listOfTemperaturLineSeries.Add(new ValueTuple<string, List<XY>>($"{gd}°C", dataSeries));
                 }
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                PrismServiceManager.Instance.Resolve<ILoggingService>()?.ErrorFormat(GetType(), MethodBase.GetCurrentMethod()?.Name + ": " + ex.Message);
             }
         }
 
@@ -214,8 +215,12 @@ namespace PolSelecNew.Ui.ViewModels.Extras
             if (_selectedFormStoff == null) return;
             await Task.Run(() =>
             {
-                _listOfTemperaturLineSeries.Clear();
-                CreateTemperaturLineSeriesNew();
+                // mehrere Aktualisierungen nacheinander, nie gleichzeitig in derselben Liste
+                lock (_listOfTemperaturLineSeries)
+                {
+                    _listOfTemperaturLineSeries.Clear();
+                    CreateTemperaturLineSeriesNew();
+                }
             });
             OnPropertyChanged("ListOfTemperaturLineSeries");
         }
