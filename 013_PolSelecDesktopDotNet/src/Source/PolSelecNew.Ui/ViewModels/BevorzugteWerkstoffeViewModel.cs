@@ -146,7 +146,8 @@ namespace PolSelecNew.Ui.ViewModels
         private void RemoveWerkstoffVonBevorzugt(string werkstoff)
         {
             BevorzugteWerkstoffe.Remove(_bevorzugteWerkstoffe.SingleOrDefault(m => m.Key == werkstoff));
-            SelectableWerkstoffBezeichnungen.Add(new KeyValuePairExt<string, bool>(werkstoff, false));
+            if (_selectableWerkstoffbezeichnungen.All(m => m.Key != werkstoff))
+                _selectableWerkstoffbezeichnungen.Add(new KeyValuePairExt<string, bool>(werkstoff, false));
         }
     }
 }

@@ -203,6 +203,7 @@ namespace PolSelecNew.Ui.ViewModels
             catch (Exception e)
             {
                 _loggingService?.ErrorFormat(GetType(), $"{MethodBase.GetCurrentMethod()?.Name}: {e.Message}");
+                MessageBox.Show(e.Message, PolSelec.Language.Properties.Resources.Fehler, MessageBoxButton.OK, MessageBoxImage.Error);
             }
         }
 

@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Reflection;
+using System.Windows;
 using Telvibex.LoggingService;
 using Telvibex.PrismServices;
 using Newtonsoft.Json;
@@ -69,7 +70,7 @@ namespace PolSelecNew.Ui.Provider
         }
 
 
-        private void WriteTheProjectData(string filePath, Project project)
+        private bool WriteTheProjectData(string filePath, Project project)
         {
             try
             {
@@ -80,10 +81,13 @@ namespace PolSelecNew.Ui.Provider
                 dataContainer.SaveDateTime = DateTime.Now;
                 var json = JsonConvert.SerializeObject(dataContainer, _jsonSerializerSettings);
                 File.WriteAllText(filePath, json);
+                return true;
             }
             catch (Exception e)
             {
                 _loggingService?.ErrorFormat(GetType(), MethodBase.GetCurrentMethod()?.Name + ": " + e.Message);
+                MessageBox.Show(e.Message, PolSelec.Language.Properties.Resources.Fehler, MessageBoxButton.OK, MessageBoxImage.Error);
+                return false;
             }
         }
 
@@ -115,8 +119,7 @@ namespace PolSelecNew.Ui.Provider
                 ShowSaveWithDialog(Resources.Projekt_Daten_speichern, _filesFilter, null);
             if (string.IsNullOrEmpty(filePath)) return false;
             _projectFilePath = filePath;
-            WriteTheProjectData(_projectFilePath, project);
-            return true;
+            return WriteTheProjectData(_projectFilePath, project);
         }
     }
 }

@@ -145,7 +145,10 @@ namespace PolSelecNew.Ui.ViewModels.Extras
             PngImageAssignment = _allPngImageAssignments?.SingleOrDefault(m => m.TypeOfKlimaWert == (int)_typeOfKlimaWert.Value && m.TypeOfRegion == (int)_typeOfRegion.Value);
 
             if (PngImageAssignment == null)
+            {
+                KartenImage = null;
                 return;
+            }
 
             MemoryStream ms = new MemoryStream(DmBase.GetAllRawData(PngImageAssignment.Dokumente));
 
