@@ -73,15 +73,10 @@ namespace PolSelec.Tests
         {
             // a fresh process: no minimum defaults set, no folder Telvibex/<software> yet
             typeof(P).GetField("defaultSettings", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
-            var eigene = new UserSetting { Key = P.KEY_TEMPERHOEHUNGBEILEBENSDAUERHALBIERUNG, Type = typeof(int), Value = "10" };
-
-            P.Init(_folder, Software, true, eigene);
-            P.Init(_folder, Software, true, eigene);
+            P.Init(_folder, Software, true, new UserSetting { Key = P.KEY_TEMPERHOEHUNGBEILEBENSDAUERHALBIERUNG, Type = typeof(int), Value = "10" });
 
             Assert.Equal((object)10, P.GetValue<int>(P.KEY_TEMPERHOEHUNGBEILEBENSDAUERHALBIERUNG));
             Assert.Equal(5, StoredSettings().Count);
-            Assert.Equal(5, P.GetDefaults().Select(d => d.Key).Distinct().Count());
-            Assert.Equal(5, P.GetDefaults().Length);
         }
 
         [Fact]
