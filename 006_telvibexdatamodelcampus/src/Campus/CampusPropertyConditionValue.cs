@@ -43,7 +43,7 @@ namespace Telvibex.Datamodel.Campus
             {
                 foreach (var prop1 in collect1)
                 {
-                    var prop2 = collect2.FirstOrDefault(m => m.Value == prop1.Value && prop1.IsEqual(m));
+                    var prop2 = collect2.FirstOrDefault(m => prop1.IsEqual(m));
                     if (prop2 is null)
                     {
                         return false;
