@@ -57,8 +57,7 @@ namespace PolSelecNet48.DataService
             }
             catch (Exception ex)
             {
-                _loggingService?.ErrorFormat(GetType(), MethodBase.GetCurrentMethod()?.Name + ": " + ex.Message,
-                    Array.Empty<object>());
+                _loggingService?.ErrorFormat(GetType(), MethodBase.GetCurrentMethod()?.Name + ": " + ex.Message);
                 return null;
             }
         }
@@ -74,8 +73,7 @@ namespace PolSelecNet48.DataService
             }
             catch (Exception ex)
             {
-                _loggingService?.ErrorFormat(GetType(), MethodBase.GetCurrentMethod()?.Name + ": " + ex.Message,
-                    Array.Empty<object>());
+                _loggingService?.ErrorFormat(GetType(), MethodBase.GetCurrentMethod()?.Name + ": " + ex.Message);
                 return null;
             }
         }
@@ -93,8 +91,7 @@ namespace PolSelecNet48.DataService
             }
             catch (Exception ex)
             {
-                _loggingService?.ErrorFormat(GetType(), MethodBase.GetCurrentMethod()?.Name + ": " + ex.Message,
-                    Array.Empty<object>());
+                _loggingService?.ErrorFormat(GetType(), MethodBase.GetCurrentMethod()?.Name + ": " + ex.Message);
                 return null;
             }
         }
@@ -110,7 +107,7 @@ namespace PolSelecNet48.DataService
             }
             catch (Exception ex)
             {
-                _loggingService?.ErrorFormat(GetType(),MethodBase.GetCurrentMethod()?.Name+": " + ex.Message,Array.Empty<object>());
+                _loggingService?.ErrorFormat(GetType(),MethodBase.GetCurrentMethod()?.Name+": " + ex.Message);
                 return null;
             }
 
@@ -127,7 +124,7 @@ namespace PolSelecNet48.DataService
             }
             catch (Exception ex)
             {
-                _loggingService?.ErrorFormat(GetType(), MethodBase.GetCurrentMethod()?.Name + ": " + ex.Message, Array.Empty<object>());
+                _loggingService?.ErrorFormat(GetType(), MethodBase.GetCurrentMethod()?.Name + ": " + ex.Message);
                 return null;
             }
         }
@@ -149,7 +146,7 @@ namespace PolSelecNet48.DataService
             }
             catch (Exception exception)
             {
-                _loggingService?.ErrorFormat(GetType(), MethodBase.GetCurrentMethod()?.Name + ": " + exception.Message, Array.Empty<object>());
+                _loggingService?.ErrorFormat(GetType(), MethodBase.GetCurrentMethod()?.Name + ": " + exception.Message);
                 return null;
             }
         }

@@ -153,10 +153,10 @@ namespace PolTolerances.DataModel
         /// <returns></returns>
         public Nullable<ETypeOfToleranzreihe> GetResult(Nullable<int> points)
         {
-            if (points > (22 + 2)) return (ETypeOfToleranzreihe.PraezisionsSonderfertigung);
+            if (points > 24) return (ETypeOfToleranzreihe.PraezisionsSonderfertigung);
             if (points > 22) return (ETypeOfToleranzreihe.Praezisionsfertigung);
             if (points > 16) return (ETypeOfToleranzreihe.Genaufertigung);
-            if (points > (24 - 15)) return (ETypeOfToleranzreihe.Normalfertigung);
+            if (points > 9) return (ETypeOfToleranzreihe.Normalfertigung);
 
             return (null);
         }

@@ -15,7 +15,7 @@ namespace Telvibex.Common.App.Settings
 
     public abstract class UserSettingsProvider
     {
-        [Obsolete("nur f³r Umgang mit alten Daten vor v2022")]
+        [Obsolete("nur für Umgang mit alten Daten vor v2022")]
         public const string KEY_APPUSERSETTINGS = "AppUserSettings";
         
         // Chart
@@ -27,7 +27,7 @@ namespace Telvibex.Common.App.Settings
         [Obsolete]
         public const string KEY_FOLDER_EIGENE_KUNSTSTOFFE = "Folder.EigeneKunststoffe";
         
-        [Obsolete("war mal Werkzeugkonditionierung im Key T4.Folder_EigeneKunststoffe_Konditionierung. Mittlerweile geht alles direkt ³ber KEY_FOLDER_OWN_POLYMERS_CONDITIONING")]
+        [Obsolete("war mal Werkzeugkonditionierung im Key T4.Folder_EigeneKunststoffe_Konditionierung. Mittlerweile geht alles direkt über KEY_FOLDER_OWN_POLYMERS_CONDITIONING")]
         public const string KEY_FOLDER_OWN_POLYMERS_CONDITIONING = "Folder.EigeneKunststoffe.Konditionierung";
         
         /// <summary>

@@ -154,18 +154,18 @@ namespace Telvibex.Datamodel.Campus
         }
         public string GetPropertyPath(string language)
         {
-            var temp = language == "de" ? this.PropertyGroup.Name : this.PropertyGroup.NameEn;
+            var path = language == "de" ? this.PropertyGroup.Name : this.PropertyGroup.NameEn;
 
             //
             // parent?
             if (this.PropertyGroup.ParentGroup != null)
             {
-                var tempParent = language == "de" ? this.PropertyGroup.ParentGroup.Name : this.PropertyGroup.ParentGroup.NameEn;
-                temp = tempParent + " / " + temp;
+                var parentName = language == "de" ? this.PropertyGroup.ParentGroup.Name : this.PropertyGroup.ParentGroup.NameEn;
+                path = parentName + " / " + path;
             }
 
            
-            return temp;
+            return path;
         }
 
         /// <summary>

@@ -66,7 +66,7 @@ namespace Telvibex.Datamodel.Campus
 
         public static bool AreEqual(List<CampusPropertyCondition> propConditions1, List<CampusPropertyCondition> propConditions2)
         {
-            bool result = propConditions1.Count == propConditions2.Count ? true : false;
+            bool result = propConditions1.Count == propConditions2.Count;
             
             if (result)
             {

@@ -38,7 +38,7 @@ namespace Telvibex.Datamodel.Campus
 
         public static bool AreEqual(List<CampusPropertyConditionValue> collect1, List<CampusPropertyConditionValue> collect2)
         {
-            bool result = collect1.Count == collect2.Count ? true : false;
+            bool result = collect1.Count == collect2.Count;
             if (result)
             {
                 foreach (var prop1 in collect1)

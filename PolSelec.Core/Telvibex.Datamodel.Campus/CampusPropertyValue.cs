@@ -140,45 +140,45 @@ namespace Telvibex.Datamodel.Campus
 
             if (matches.Count == 1)
             {
-                var my = matches[0];
-                string sValue = my.Groups[0].Value;
+                var match = matches[0];
+                string sValue = match.Groups[0].Value;
 
-                bool isValueToBig = sValue.StartsWith(">");
-                if (isValueToBig)
+                bool isValueTooBig = sValue.StartsWith(">");
+                if (isValueTooBig)
                 {
                     sValue = sValue.TrimStart('>');
                 }
 
                 CampusPropertyValue.GetDoubleValue(sValue, out trocken);
-                trockenObererGrenzwert = isValueToBig ? null : trocken;
+                trockenObererGrenzwert = isValueTooBig ? null : trocken;
             }
             else if (matches.Count == 3)
             {
                 //
                 // z.B 8 / 12
-                var my = matches[0];
-                string sValue = my.Groups[0].Value;
+                var match = matches[0];
+                string sValue = match.Groups[0].Value;
 
-                bool isValueToBig = sValue.StartsWith(">");
-                if (isValueToBig)
+                bool isValueTooBig = sValue.StartsWith(">");
+                if (isValueTooBig)
                 {
                     sValue = sValue.TrimStart('>');
                 }
 
                 CampusPropertyValue.GetDoubleValue(sValue, out trocken);
-                trockenObererGrenzwert = isValueToBig ? null : trocken;
+                trockenObererGrenzwert = isValueTooBig ? null : trocken;
 
-                my = matches[2];
-                sValue = my.Groups[0].Value;
+                match = matches[2];
+                sValue = match.Groups[0].Value;
 
-                isValueToBig = sValue.StartsWith(">");
-                if (isValueToBig)
+                isValueTooBig = sValue.StartsWith(">");
+                if (isValueTooBig)
                 {
                     sValue = sValue.TrimStart('>');
                 }
 
                 CampusPropertyValue.GetDoubleValue(sValue, out konditioniert);
-                konditioniertObererGrenzwert = isValueToBig ? null : konditioniert;
+                konditioniertObererGrenzwert = isValueTooBig ? null : konditioniert;
             }
         }
 
@@ -250,11 +250,11 @@ namespace Telvibex.Datamodel.Campus
             }
             else
             {
-                Double dummyD;
-                success = Double.TryParse(valueAsText, NumberStyles.Any, formatProvider, out dummyD);
+                Double valueAsDouble;
+                success = Double.TryParse(valueAsText, NumberStyles.Any, formatProvider, out valueAsDouble);
                 if (success)
                 {
-                    value = dummyD;
+                    value = valueAsDouble;
                 }
             }
             return success;

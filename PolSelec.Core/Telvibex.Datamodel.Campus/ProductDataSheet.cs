@@ -27,7 +27,7 @@ namespace Telvibex.Datamodel.Campus
         {
             get
             {
-                var result = MediumResistances?
+                return MediumResistances?
                     .Where(m => (m.Medium?.PropertyGroup?.ParentGroup != null)
                     && (m.Medium.PropertyGroup.ParentGroup.IsChemikalienBestaendigkeitsGruppe))
                     .Select(m => m.Medium.PropertyGroup)
@@ -39,8 +39,6 @@ namespace Telvibex.Datamodel.Campus
                         return new MediaGroupData(this._language) { PropertyGroup = r };
                     })
                     .ToList();
-
-                return result;
             }
         }
 
@@ -60,7 +58,7 @@ namespace Telvibex.Datamodel.Campus
         {
             get
             {
-                var result = this.PropertyValues?
+                return this.PropertyValues?
                     .Where(m => m.Property.PropertyGroup != null)
                     .Select(m => m.Property.PropertyGroup)
                     .ToList()
@@ -71,8 +69,6 @@ namespace Telvibex.Datamodel.Campus
                         return new PropertyGroupData(this._language) { PropertyGroup = r };
                     })
                     .ToList();
-
-                return result;
             }
         }
 

@@ -88,12 +88,12 @@ namespace Telvibex.Datamodel.Plastics
             {
                 var parts = ident.Split('.');
                 var stoffEigWert = StoffeigenschaftsWerte.SingleOrDefault(m => m.Eigenschaft.Name == parts[0]);
-                var q = parts[1] == "Min" ? stoffEigWert?.WertVon : stoffEigWert?.WertBis;
+                var wert = parts[1] == "Min" ? stoffEigWert?.WertVon : stoffEigWert?.WertBis;
                 if (System.Threading.Thread.CurrentThread.CurrentUICulture.TwoLetterISOLanguageName == "en")
                 {
-                    q = q?.Replace(",", ".");
+                    wert = wert?.Replace(",", ".");
                 }
-                return q;
+                return wert;
             }
         }
 
@@ -115,7 +115,7 @@ namespace Telvibex.Datamodel.Plastics
             }
         }
 
-        public static double? CalcEModulTemperaturFrequenzUndLastwechselzahlAbhaengig(int e0Modul, int temperaturGradC, double frequenz, long lastwechel)
+        public static double? CalcEModulTemperaturFrequenzUndLastwechselzahlAbhaengig(int e0Modul, int temperaturGradC, double frequenz, long lastwechselzahl)
         {
             try
             {
@@ -123,7 +123,7 @@ namespace Telvibex.Datamodel.Plastics
                 var e = .0;
                 GetReduktionsfaktoren(temperaturGradC, out e, out slope);
 
-                var zFaktor = Math.Pow(slope, Math.Log(lastwechel, 10));
+                var zFaktor = Math.Pow(slope, Math.Log(lastwechselzahl, 10));
                 var fFaktor = .5 / Math.Pow(slope, 0 * Math.Log(frequenz, 10));
                 var y = Math.Pow(Math.E, -e * .001 * (temperaturGradC - 23));
 
@@ -195,8 +195,7 @@ namespace Telvibex.Datamodel.Plastics
             }
             catch (Exception)
             {
-                double? result = null;
-                return result;
+                return null;
             }
         }
 
@@ -337,8 +336,7 @@ namespace Telvibex.Datamodel.Plastics
             }
             catch (Exception)
             {
-                double? result = null;
-                return result;
+                return null;
             }
         }
 

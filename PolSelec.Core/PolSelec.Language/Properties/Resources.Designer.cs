@@ -1528,7 +1528,7 @@ namespace PolSelec.Language.Properties {
             }
         }
         
-        public static string b {
+        public static string Zusätzliche_Informationen_zum_Auswahlkriterium_erhalten_Sie__wenn_Sie_auf_das_zugehörige_Info_Symbol____klicken_ {
             get {
                 return ResourceManager.GetString("Zusätzliche Informationen zum Auswahlkriterium erhalten Sie, wenn Sie auf das zugehörige Info-Symbol ℹ\uFE0F klicken.", resourceCulture);
             }
