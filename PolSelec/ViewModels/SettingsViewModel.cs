@@ -14,7 +14,7 @@ namespace PolSelecNew.Ui.ViewModels
         public SettingsViewModel(IWinHandling winHandling)
         {
             _winHandling = winHandling;
-            TempErhoehungBeiLebensdauerHalbierung = (int)UserSettingsProvider.GetValue<int>(nameof(TempErhoehungBeiLebensdauerHalbierung));
+            TempErhoehungBeiLebensdauerHalbierung = (int)UserSettingsProvider.GetValue<int>(UserSettingsProvider.KEY_TEMPERHOEHUNGBEILEBENSDAUERHALBIERUNG);
         }
 
         public ICommand CmdAccept => _cmdAccept ?? (_cmdAccept = new RelayCommand(CmdAccept_Execute));

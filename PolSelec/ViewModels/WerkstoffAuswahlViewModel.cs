@@ -167,7 +167,7 @@ namespace PolSelecNew.Ui.ViewModels
 
         private void CmdProjektLaden_Execute(object obj)
         {
-            var initFolder = UserSettingsProvider.GetValue("Folder.ProjectFile");
+            var initFolder = UserSettingsProvider.GetValue(UserSettingsProvider.KEY_FOLDER_PROJECT_FILES);
             var filePath = _mainInteractorUi.LoadProject(initFolder);
             if (string.IsNullOrWhiteSpace(filePath))
             {
@@ -186,14 +186,14 @@ namespace PolSelecNew.Ui.ViewModels
 
                 string version = (string)jObject["DataVersion"];
 
-                var project = JsonConvert.DeserializeObject<DataContainerPolSelec>(jsonContent);
+                var dataContainer = JsonConvert.DeserializeObject<DataContainerPolSelec>(jsonContent);
 
                 if (Convert.ToSingle(version, new CultureInfo("en")) <= 3)
                 {
                     var criteriaIds = jObject["SelectedKriterienIDs"]?.ToObject<List<long>>();
-                    project.Project.SelectedCriteriaList = criteriaIds;
+                    dataContainer.Project.SelectedCriteriaList = criteriaIds;
                 }
-                var loadedProject = project.Project;                
+                var loadedProject = dataContainer.Project;                
 
                 _mainInteractorUi.UpdateBevorzugteWerkstoffe(loadedProject.BevorzugteWerkstoffe);
                 _mainInteractorUi.UpdateProject(loadedProject);

@@ -346,7 +346,7 @@ public partial class AuswahlKriterienWindow : Window
             // Das Tag enthält das zugehörige DmAuswahlKriterium
             if (textBlock.Tag is DmAuswahlKriterium auswahlKriterium)
             {
-                if (auswahlKriterium.CurrentKriterium.Auswahlkriterien1.First().TypeOfForderung == 3)
+                if (auswahlKriterium.CurrentKriterium.Auswahlkriterien1.First().TypeOfForderung == (int) PolSelec.Definitions.Core.EnumDefinitions.ETypeOfForderung.BereichsforderungMehrfachAuswahl)
                 {
                     ShowInfoPopup(sender,
                                   PolSelec.Language.Properties.Resources.Es_werden_auch_die_Auswahlkriterien_automatisch_mit_hinzugefügt__die_in_der_Gruppe_oberhalb_des_gewählten_Kriteriums_liegen__Es_müssen_bei_der_Auswahl_auch_die_Werkstoffe_mit_berücksichtigt_werden__die_höher_beständig_sind__Grund_dafür_ist__dass_die_Werkstoffe_in_der_Datenbank_nur_dem_jeweiligen_Wertebereich_Eigenschaftsniveau_zugeordnet_sind_,

@@ -254,8 +254,7 @@ namespace PolSelecNew.Ui.ViewModels.Extras
                 _dataPointsYVon = new ChartValues<ObservablePoint>();
                 foreach (var messwert in _selectedMessreihe.Messwerte)
                 {
-                    var point = new ObservablePoint(messwert.X, ((messwert.Y1) + ((double)messwert.Y2)) / 2);
-                    _dataPointsYVon.Add(point);
+                    _dataPointsYVon.Add(new ObservablePoint(messwert.X, ((messwert.Y1) + ((double)messwert.Y2)) / 2));
                 }
             }
             else
@@ -264,8 +263,7 @@ namespace PolSelecNew.Ui.ViewModels.Extras
                 _dataPointsYBis = new ChartValues<ObservablePoint>();
                 foreach (var messwert in _selectedMessreihe.Messwerte)
                 {
-                    var point = new ObservablePoint(messwert.X, messwert.Y1);
-                    _dataPointsYVon.Add(point);
+                    _dataPointsYVon.Add(new ObservablePoint(messwert.X, messwert.Y1));
                     if (alleY2Vorhanden)
                         _dataPointsYBis.Add(new ObservablePoint(messwert.X, (double)messwert.Y2));
                 }
@@ -285,15 +283,15 @@ namespace PolSelecNew.Ui.ViewModels.Extras
 
             if (!_showAsAbsoluteValues)
             {
-                var min = _dataPointsYBis?.Any() == true
+                var max = _dataPointsYBis?.Any() == true
                     ? Math.Max(_dataPointsYVon.Max(m => m.Y), _dataPointsYBis.Max(m => m.Y))
                     : _dataPointsYVon.Max(m => m.Y);
 
-                var max = _dataPointsYBis?.Any() == true
+                var min = _dataPointsYBis?.Any() == true
                     ? Math.Min(_dataPointsYVon.Min(m => m.Y), _dataPointsYBis.Min(m => m.Y))
                     : _dataPointsYVon.Min(m => m.Y);
 
-                DataPointsMinValue = max - (0.05 * (min - max));
+                DataPointsMinValue = min - (0.05 * (max - min));
             }
             else
                 DataPointsMinValue = 0.0;

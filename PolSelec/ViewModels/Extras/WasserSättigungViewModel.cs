@@ -9,6 +9,7 @@ using Telvibex.MVVM;
 using Telvibex.PrismEvents;
 using Telvibex.PrismServices;
 using PolSelec.DataModel.Core;
+using PolSelec.Definitions.Core;
 using PolSelec.Domain;
 using PolSelec.Domain.Tuples;
 using PolSelec.Language.Properties;
@@ -205,13 +206,13 @@ public class WasserSättigungViewModel : BaseViewmodel
     {
         try
         {
-            foreach (var pstoffe in formstoffe)
+            foreach (var formstoff in formstoffe)
             {
-                if (_isDemoVersion && !pstoffe.Useable) continue;
+                if (_isDemoVersion && !formstoff.Useable) continue;
                 var ws = new Wassersättigung_Formstoff();
-                ws.DomainPolSelecFormStoff = pstoffe;
-                _mainInteractorUi.GetVonBisValuesByAuswahlkriterium(pstoffe.PolSelecFormStoff.Id,
-                    "Wasseraufnahme bis zur Sättigung nach Wasserlagerung bei 23°C", out var vonWsGehalt, out var bisWsGehalt);
+                ws.DomainPolSelecFormStoff = formstoff;
+                _mainInteractorUi.GetVonBisValuesByAuswahlkriterium(formstoff.PolSelecFormStoff.Id,
+                    Constants.Auswahlkriterium_Bezeichner_WasseraufnaheBisZurSaettigungNachWasserlagerung, out var vonWsGehalt, out var bisWsGehalt);
 
                 // die darzustellenden Wassersättigungwerte ggf. umrechnen...
                 var von = _klimaDaten.UmrechnungsfaktorWasserSaettigungsKonzentration * vonWsGehalt / 20d;

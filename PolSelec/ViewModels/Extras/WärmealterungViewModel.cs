@@ -9,6 +9,7 @@ using Telvibex.LoggingService;
 using Telvibex.MVVM;
 using Telvibex.PrismEvents;
 using Telvibex.PrismServices;
+using PolSelec.Definitions.Core;
 using PolSelec.Domain;
 using PolSelec.Domain.Tuples;
 using PolSelec.Language.Properties;
@@ -116,13 +117,13 @@ namespace PolSelecNew.Ui.ViewModels.Extras
             {
                 if (!SetField(ref _selectedFormStoff, value) || _selectedFormStoff == null) return;
                 _mainInteractorUi.GetVonBisValuesByAuswahlkriterium(
-                    _selectedFormStoff.PolSelecFormStoff.Id, "Dauerwärmebeständigkeit (Jahre)", out var vonValues,
+                    _selectedFormStoff.PolSelecFormStoff.Id, Constants.Auswahlkriterium_Bezeichner_Dauerwaermebestaendigkeit, out var vonValues,
                     out var bisValues);
 
                 if (vonValues is null && bisValues is null)
                 {
                     _mainInteractorUi.GetVonBisValuesByAuswahlkriterium(
-                        _selectedFormStoff.PolSelecFormStoff.Id, "Dauerwärmebeständigkeit (Jahre, stabilisiert)",
+                        _selectedFormStoff.PolSelecFormStoff.Id, Constants.Auswahlkriterium_Bezeichner_Dauerwaermebestaendigkeit_Stabilisiert,
                         out vonValues, out bisValues);
                 }
 

@@ -70,8 +70,7 @@ namespace PolSelecNew.Ui.ViewModels.Project
                 if (keyValue.Contains("cm"))
                 {
                     int indexOfCmStart = keyValue.IndexOf("cm", StringComparison.Ordinal);
-                    double value = Convert.ToDouble(keyValue.Substring(0, indexOfCmStart), _numericValueCultureInfo) / 2.54 * 96;
-                    return value;
+                    return Convert.ToDouble(keyValue.Substring(0, indexOfCmStart), _numericValueCultureInfo) / 2.54 * 96;
                 }
                 else
                     return null;

@@ -135,7 +135,7 @@ namespace PolSelecNew.Ui.Views.Extras
                     Values = _viewModel.DataPointsY1CalculatedVon,
                     StrokeThickness = 1,
                     Fill = _viewModel.UseMittelwerte ? FindResource("Brush.Calculated.Mittelwert") as Brush : FindResource("Brush.Calculated.Von") as Brush,
-                    Stroke = (SolidColorBrush)Brushes.DarkGreen,
+                    Stroke = Brushes.DarkGreen,
                     Title = title,
                     MaxColumnWidth = 25,
                     Tag = "Tag.Calculated.Von",
@@ -158,7 +158,7 @@ namespace PolSelecNew.Ui.Views.Extras
                     Values = _viewModel.DataPointsY1CalculatedBis,
                     StrokeThickness = 1,
                     Fill = FindResource("Brush.Calculated.Bis") as Brush,
-                    Stroke = (SolidColorBrush)Brushes.DarkGreen,
+                    Stroke = Brushes.DarkGreen,
                     Title = title,
                     MaxColumnWidth = 25,
                     Tag = "Tag.Calculated.Bis",
@@ -181,7 +181,7 @@ namespace PolSelecNew.Ui.Views.Extras
                     Values = _viewModel.DataPointsYVon,
                     StrokeThickness = 1,
                     Fill = _viewModel.UseMittelwerte ? FindResource("Brush.Messreihe.Mittelwerte") as Brush : FindResource("Brush.Messreihe.Von") as Brush,
-                    Stroke = _viewModel.UseMittelwerte ? (SolidColorBrush)Brushes.BlueViolet : (SolidColorBrush)Brushes.Blue,
+                    Stroke = _viewModel.UseMittelwerte ? Brushes.BlueViolet : Brushes.Blue,
                     Title = title,
                     MaxColumnWidth = 25,
                     LabelPoint = chartPoint =>
@@ -199,7 +199,7 @@ namespace PolSelecNew.Ui.Views.Extras
                     Values = _viewModel.DataPointsYBis,
                     StrokeThickness = 1,
                     Fill = FindResource("Brush.Messreihe.Bis") as Brush,
-                    Stroke = (SolidColorBrush)Brushes.Blue,
+                    Stroke = Brushes.Blue,
                     Title = title,
                     MaxColumnWidth = 25,
                     LabelPoint = chartPoint =>
@@ -223,8 +223,7 @@ namespace PolSelecNew.Ui.Views.Extras
 
                 _messreihenWindow.DataContext = _viewModel;
 
-                var alleMessreihen= _mainInteractorUi.GetAlleRecyclingMessreihen();
-                _viewModel.Messreihen = alleMessreihen;
+                _viewModel.Messreihen = _mainInteractorUi.GetAlleRecyclingMessreihen();
 
                 _messreihenWindow.Owner = WindowsHelper.GetAppMainWindow();
             }
@@ -240,8 +239,7 @@ namespace PolSelecNew.Ui.Views.Extras
                 Owner = WindowsHelper.GetAppMainWindow()
             };
             
-            var res = win.ShowDialog();
-            if (res == true)
+            if (win.ShowDialog() == true)
             {
                 var dmRecyclingMessreihe = new DmRecyclingMessreihe
                 {

@@ -30,12 +30,10 @@ namespace PolSelecNew.Ui.Views.Extras
 
                 _mainInteractorUi.OnSettingsAccepted += () =>
                 {
-                    var o = UserSettingsProvider.GetValue<int>("TempErhoehungBeiLebensdauerHalbierung");
-                    _viewModel.TempErhoehungBeiHalbierungLebensdauer = (int)o;
+                    _viewModel.TempErhoehungBeiHalbierungLebensdauer = (int)UserSettingsProvider.GetValue<int>(UserSettingsProvider.KEY_TEMPERHOEHUNGBEILEBENSDAUERHALBIERUNG);
                 };
 
-                var o2 = UserSettingsProvider.GetValue<int>("TempErhoehungBeiLebensdauerHalbierung");
-                _viewModel.TempErhoehungBeiHalbierungLebensdauer = (int)o2;
+                _viewModel.TempErhoehungBeiHalbierungLebensdauer = (int)UserSettingsProvider.GetValue<int>(UserSettingsProvider.KEY_TEMPERHOEHUNGBEILEBENSDAUERHALBIERUNG);
 
                 DataContext = _viewModel;
             }
@@ -69,17 +67,17 @@ namespace PolSelecNew.Ui.Views.Extras
 
         private void CreateSeries()
         {
-            foreach (var (item1, item2) in _viewModel.ListOfTemperaturLineSeries)
+            foreach (var (title, points) in _viewModel.ListOfTemperaturLineSeries)
             {
                 var lineSeries = new LineSeries();
                 var chartValues = new ChartValues<ObservablePoint>();
-                foreach(var xy in item2.ToArray())
+                foreach(var xy in points.ToArray())
                 {
                     chartValues.Add(new ObservablePoint(Math.Round(xy.X, 0), xy.Y));
                 }
 
                 lineSeries.Values = chartValues;
-                lineSeries.Title = item1;
+                lineSeries.Title = title;
                 lineSeries.Fill = System.Windows.Media.Brushes.Transparent;
                 lineSeries.PointGeometrySize = 5;
                 lineSeries.LabelPoint = p => string.Format("{0:N0} [{1}]", p.Y, PolSelec.Language.Properties.Resources.Jahre);
