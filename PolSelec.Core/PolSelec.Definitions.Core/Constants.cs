@@ -18,7 +18,7 @@ namespace PolSelec.Definitions.Core
         /// Attributbezeichnung
         /// Wasseraufnahme
         /// </summary>
-        public const string Auswahlkriterium_Bezeichner_WasseraufnaheBisZurSaettigungNachWasserlagerung = "Wasseraufnahme bis zur Sättigung nach Wasserlagerung bei 23°C";
+        public const string Auswahlkriterium_Bezeichner_WasseraufnahmeBisZurSaettigungNachWasserlagerung = "Wasseraufnahme bis zur Sättigung nach Wasserlagerung bei 23°C";
 
         /// <summary>
         /// Attributbezeichnung

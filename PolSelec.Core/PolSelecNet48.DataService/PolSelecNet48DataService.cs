@@ -113,7 +113,7 @@ namespace PolSelecNet48.DataService
 
         }
 
-        public List<KlimaImageAssignments> ReadKlimaImageDocumentAssignemnts()
+        public List<KlimaImageAssignments> ReadKlimaImageDocumentAssignments()
         {
             try
             {

@@ -263,7 +263,7 @@ namespace Telvibex.Common.App.Settings
                     if (softwareSpecificUserSettings != null)
                     {
                         userSettingsItems.AddRange(softwareSpecificUserSettings);
-                        AddNewItemsIfDosntExists(defaultSettings?.ToArray());
+                        AddNewItemsIfDoesntExist(defaultSettings?.ToArray());
                         // eine vorhandene, aber unlesbare Datei wird nicht mit Vorgaben überschrieben
                         if (saveIt && !File.Exists(filePath))
                             Save();
@@ -273,8 +273,8 @@ namespace Telvibex.Common.App.Settings
                 {
                     userSettingsItems.AddRange(fromFile);
 
-                    AddNewItemsIfDosntExists(defaultSettings?.ToArray());
-                    AddNewItemsIfDosntExists(softwareSpecificUserSettings);
+                    AddNewItemsIfDoesntExist(defaultSettings?.ToArray());
+                    AddNewItemsIfDoesntExist(softwareSpecificUserSettings);
 
                     if (saveIt)
                         Save();
@@ -385,7 +385,7 @@ namespace Telvibex.Common.App.Settings
 
         #region private child methods
 
-        private static void AddNewItemsIfDosntExists(UserSetting[] defaults)
+        private static void AddNewItemsIfDoesntExist(UserSetting[] defaults)
         {
             try
             {

@@ -87,7 +87,7 @@ namespace Telvibex.Datamodel.Campus
 
         //
         // Domain-Methods
-        public List<CampusMediumResistance> GetMediumResisitancesByGroup(long propGroupId)
+        public List<CampusMediumResistance> GetMediumResistancesByGroup(long propGroupId)
         {
             return this.MediumResistances?
                 .Where(m => m.Medium?.PropertyGroup?.Id == propGroupId)

@@ -38,7 +38,7 @@ namespace PolSelecNew.Ui.Interfaces
 
         string GetColorTableKlimaDaten();
         List<KlimaZonenDaten> GetAlleKlimaZonenDaten();
-        List<KlimaImageAssignments> ReadKlimaImageDocumentAssignemnts();
+        List<KlimaImageAssignments> ReadKlimaImageDocumentAssignments();
 
         void GetVonBisValuesByAuswahlkriterium(long formStoffId, string auswahlkriteriumBezeichner, out double? von, out double? bis);
 

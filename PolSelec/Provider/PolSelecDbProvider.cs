@@ -49,9 +49,9 @@ namespace PolSelecNew.Ui.Provider
             return _dataService.ReadAlleKlimaZonenDaten();
         }
 
-        public List<KlimaImageAssignments> ReadKlimaImageDocumentAssignemnts()
+        public List<KlimaImageAssignments> ReadKlimaImageDocumentAssignments()
         {
-            return _dataService.ReadKlimaImageDocumentAssignemnts();
+            return _dataService.ReadKlimaImageDocumentAssignments();
         }
 
         public List<PropertyChanges> ReadAllePropertyChanges()

@@ -282,9 +282,9 @@ namespace PolSelecNew.Ui.Views
             return _dbProvider.ReadAlleKlimaZonenDaten();
         }
 
-        public List<KlimaImageAssignments> ReadKlimaImageDocumentAssignemnts()
+        public List<KlimaImageAssignments> ReadKlimaImageDocumentAssignments()
         {
-            return _dbProvider.ReadKlimaImageDocumentAssignemnts();
+            return _dbProvider.ReadKlimaImageDocumentAssignments();
         }
 
         public List<DmRecyclingMessreihe> GetAlleRecyclingMessreihen()

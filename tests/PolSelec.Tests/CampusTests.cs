@@ -129,8 +129,8 @@ namespace PolSelec.Tests
             var sheet = new ProductDataSheet("de") { MediumResistances = resistances };
 
             Assert.Equal(new[] { "Säuren", "Laugen" }, sheet.MediaGroups.Select(g => g.Name));
-            Assert.Equal(new[] { resistances[0], resistances[2] }, sheet.GetMediumResisitancesByGroup(11));
-            Assert.Null(new ProductDataSheet("de").GetMediumResisitancesByGroup(11));
+            Assert.Equal(new[] { resistances[0], resistances[2] }, sheet.GetMediumResistancesByGroup(11));
+            Assert.Null(new ProductDataSheet("de").GetMediumResistancesByGroup(11));
         }
     }
 }

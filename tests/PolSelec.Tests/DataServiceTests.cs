@@ -110,9 +110,9 @@ namespace PolSelec.Tests
         }
 
         [Fact]
-        public void ReadKlimaImageDocumentAssignemnts_BringsThePngDokumente()
+        public void ReadKlimaImageDocumentAssignments_BringsThePngDokumente()
         {
-            var assignments = _service.ReadKlimaImageDocumentAssignemnts();
+            var assignments = _service.ReadKlimaImageDocumentAssignments();
 
             Assert.Equal(8, assignments.Count);
             Assert.All(assignments, a => Assert.Equal((int)EnumDefinitions.ETypeOfDocumentData.ImagePng, a.Dokumente.TypeOfDocumentData));

@@ -23,7 +23,7 @@ namespace PolSelec.Tests
             Formstoffe = service.ReadPolSelecFormstoffe();
             PropertyChanges = service.ReadAllePropertyChanges();
             EinsatzAnforderungen = service.ReadEinsatzAnforderungen();
-            KlimaImages = service.ReadKlimaImageDocumentAssignemnts();
+            KlimaImages = service.ReadKlimaImageDocumentAssignments();
             DemoFormstoffe = service.ReadSystemConfiguration("Demo", "PolSelecFormStoffe").Value;
             DemoMessreihen = service.ReadSystemConfiguration("Demo", "RecyclingMessreihen").Value;
         }
@@ -121,7 +121,7 @@ namespace PolSelec.Tests
         [InlineData(8, Constants.Auswahlkriterium_Bezeichner_Dauerwaermebestaendigkeit, 140d, null)] // über 140 °C
         [InlineData(4, Constants.Auswahlkriterium_Bezeichner_Dauerwaermebestaendigkeit, null, 80d)] // bis 80 °C
         [InlineData(3, Constants.Auswahlkriterium_Bezeichner_Dauerwaermebestaendigkeit, null, null)] // none assigned
-        [InlineData(5, Constants.Auswahlkriterium_Bezeichner_WasseraufnaheBisZurSaettigungNachWasserlagerung, 0.5, 1.5)] // über 0,5 bis 1,5 %
+        [InlineData(5, Constants.Auswahlkriterium_Bezeichner_WasseraufnahmeBisZurSaettigungNachWasserlagerung, 0.5, 1.5)] // über 0,5 bis 1,5 %
         public void VonBis_FromTheAssignedChildsName(long formstoffId, string gruppe, double? von, double? bis)
         {
             _formstoffe.Single(m => m.PolSelecFormStoff.Id == formstoffId)

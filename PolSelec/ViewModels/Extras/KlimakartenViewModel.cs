@@ -135,7 +135,7 @@ namespace PolSelecNew.Ui.ViewModels.Extras
 
         private void OnLicenseChecked(LicenseCheckedPayload payload)
         {
-            _allPngImageAssignments = _mainInteractorUi.ReadKlimaImageDocumentAssignemnts();
+            _allPngImageAssignments = _mainInteractorUi.ReadKlimaImageDocumentAssignments();
         }
         private void UpdateKarte()
         {

@@ -212,7 +212,7 @@ public class WasserSättigungViewModel : BaseViewmodel
                 var ws = new Wassersättigung_Formstoff();
                 ws.DomainPolSelecFormStoff = formstoff;
                 _mainInteractorUi.GetVonBisValuesByAuswahlkriterium(formstoff.PolSelecFormStoff.Id,
-                    Constants.Auswahlkriterium_Bezeichner_WasseraufnaheBisZurSaettigungNachWasserlagerung, out var vonWsGehalt, out var bisWsGehalt);
+                    Constants.Auswahlkriterium_Bezeichner_WasseraufnahmeBisZurSaettigungNachWasserlagerung, out var vonWsGehalt, out var bisWsGehalt);
 
                 // die darzustellenden Wassersättigungwerte ggf. umrechnen...
                 var von = _klimaDaten.UmrechnungsfaktorWasserSaettigungsKonzentration * vonWsGehalt / 20d;
